@@ -289,7 +289,7 @@ namespace RulesStudio
 			this.FormBorderStyle = FormBorderStyle.FixedSingle;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.TestCaseName = "frmNewTestCase";
+			this.Name = "frmNewTestCase";
 			this.ShowIcon = false;
 			this.ShowInTaskbar = false;
 			this.Text = "Create New Test Case";

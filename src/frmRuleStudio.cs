@@ -53,7 +53,7 @@ namespace RulesStudio
                 Utilities.SetSystemSymbol("X_ProductName", _moduleName);
 
                 Utilities.SetUserSymbol("RS_MinimumPasswordLength", "3");
-                Utilities.SetUserSymbol("RS_Optimizer", Utilities.GetConfigString("optimizer", "ON"));
+                Utilities.SetUserSymbol("RE_Optimizer", Utilities.GetConfigString("optimizer", "ON"));
             }
 
             // load license info            
@@ -1491,7 +1491,7 @@ namespace RulesStudio
             }
 
             // refresh view
-            this.variablesViewTesting.RefreshView(_navigator.ItemInFocus.TestCase);
+            this.variablesViewTesting.RefreshView(_navigator.ItemInFocus.TestCase, false);
 
             // refresh history too since we force it down
             _refreshHistoryLog();
@@ -2053,9 +2053,9 @@ namespace RulesStudio
 
             // Grid values for input, expected output and history are copied back into the selected
             // test case before focus or data moves.
-            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.input), RuleTestCase.TestCaseSymbols.input);
-            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.output), RuleTestCase.TestCaseSymbols.output);
-            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.history), RuleTestCase.TestCaseSymbols.history);
+            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.PARAMETERS), RuleTestCase.TestCaseSymbols.PARAMETERS);
+            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS), RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
+            _saveTestCaseChange(variablesViewTesting.GetGrid(RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS), RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
             return true;
         }
 
@@ -2065,8 +2065,8 @@ namespace RulesStudio
             // column 3 and the external source in column 4. In the output and history grids the
             // name is in column 1 and the value in column 2. The output grid's column 0 is the
             // enabled checkbox.
-            int nameColumn = tcs == RuleTestCase.TestCaseSymbols.input ? 0 : 1;
-            int valueColumn = tcs == RuleTestCase.TestCaseSymbols.input ? 3 : 2;
+            int nameColumn = tcs == RuleTestCase.TestCaseSymbols.PARAMETERS ? 0 : 1;
+            int valueColumn = tcs == RuleTestCase.TestCaseSymbols.PARAMETERS ? 3 : 2;
 
             foreach (DataGridViewRow row in grid.Rows)
             {
@@ -2079,7 +2079,7 @@ namespace RulesStudio
                 string sData = (string)row.Cells[valueColumn].Value;
                 bool enabled = true;
 
-                if (tcs == RuleTestCase.TestCaseSymbols.output)
+                if (tcs == RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS)
                 {
                     // An empty checkbox cell counts as enabled.
                     enabled = row.Cells[0].Value == null ? true : (bool)row.Cells[0].Value;
@@ -2094,7 +2094,7 @@ namespace RulesStudio
 
                     // Only input rows carry an external source name. Output and history variables
                     // always end with an empty one.
-                    if (tcs == RuleTestCase.TestCaseSymbols.input)
+                    if (tcs == RuleTestCase.TestCaseSymbols.PARAMETERS)
                     {
                         currVariable.Symbol.ExternalSourceName = Utilities.GetStringValue(row, 4);
                     }
@@ -2668,7 +2668,7 @@ namespace RulesStudio
             rule.LoadIcode();
 
             // load inbound variables
-            foreach (RuleVariable currVariable in tc.GetVariables(RuleTestCase.TestCaseSymbols.input).Values)
+            foreach (RuleVariable currVariable in tc.GetVariables(RuleTestCase.TestCaseSymbols.PARAMETERS).Values)
             {
                 // Only input variables marked External are pushed into the rule. When a source
                 // name is set, the file's contents are used, and an empty file leaves the symbol
@@ -2696,7 +2696,7 @@ namespace RulesStudio
             }
 
             // setup output too
-            foreach (RuleVariable currVariable in tc.GetVariables(RuleTestCase.TestCaseSymbols.history).Values)
+            foreach (RuleVariable currVariable in tc.GetVariables(RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS).Values)
             {
                 // History values are blanked before execution. A symbol the run never reaches
                 // therefore ends up empty instead of keeping the previous run's result.
@@ -2753,8 +2753,8 @@ namespace RulesStudio
                         string symbolName = (currSymbol.ExternalSymbol ? currSymbol.Name2 : currSymbol.Name);
 
                         // find variable in test case list
-                        RuleVariable currTestCaseVariableIn = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.output);
-                        RuleVariable currTestCaseVariableOut = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.history);
+                        RuleVariable currTestCaseVariableIn = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
+                        RuleVariable currTestCaseVariableOut = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
                         // A collected symbol with no history entry in the test case is reported as
                         // a failure, except names starting with BuiltInObject. When there is no
                         // expected entry either, a throwaway variable carrying the actual value is
@@ -2815,8 +2815,8 @@ namespace RulesStudio
                 // The return value is not among the stack frame symbols, so it is checked by its
                 // fixed name *RETURN*. If either its expected entry or its history entry is
                 // missing, the run gets a failed result.
-                RuleVariable currTestCaseVariableIn2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.output);
-                RuleVariable currTestCaseVariableOut2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.history);
+                RuleVariable currTestCaseVariableIn2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
+                RuleVariable currTestCaseVariableOut2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
                 if (currTestCaseVariableIn2 == null || currTestCaseVariableOut2 == null)
                 {
                     if (rep.Notes.Length > 0)
