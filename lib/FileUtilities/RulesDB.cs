@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Security.Cryptography;
+using System.Text;
 using DbServices;
 using GenericUtilities;
 
@@ -117,34 +119,366 @@ namespace FileUtilities
             get { return _users; }
         }
 
+        /// <summary>
+        /// Connects to the database that ConnInfo names (or keeps the shared connection open when
+        /// reconnect is false), loads the security profile and has the user log in through
+        /// AuthenticationEvent (data: ConnInfo), unless a user is given. False when no user logged
+        /// in; a database that can't be reached or read leaves its messages in Errors.
+        /// </summary>
         public bool ConnectToDatabase(bool loadSecurity = true, bool authenticate = true, bool reconnect = true, UserProfile user = null)
         {
-            throw new NotImplementedException();
+            _resetErrors();
+            if (reconnect || !_db.IsOpen)
+            {
+                if (!String.Equals(_connInfo.Server.Type, "postgres", StringComparison.OrdinalIgnoreCase))
+                {
+                    _errors.Add(String.Format("Database type [{0}] is not supported; use postgres", _connInfo.Server.Type));
+                    return true;
+                }
+
+                if (!_db.Open(_connInfo.Server.IpAddress, _connInfo.Catalog, _connInfo.Server.Username, _connInfo.Server.Password))
+                {
+                    _errors.Add(String.Format("Failed to connect to database [{0}] on [{1}]: {2}", _connInfo.Catalog, _connInfo.Server.IpAddress, _db.LastError));
+                    return true;
+                }
+            }
+
+            _connInfo.RefNameUsed = String.Format("{0}://{1}/{2}", _connInfo.Server.Type, _connInfo.Server.IpAddress, _connInfo.Catalog);
+            if (loadSecurity && !LoadSecurityProfile(false, false, String.Empty, String.Empty, null))
+            {
+                return true;
+            }
+
+            if (user != null)
+            {
+                _currentUser = user;
+                return true;
+            }
+
+            if (authenticate)
+            {
+                object result = _authenticationEvent == null ? null : _authenticationEvent("authenticate", _connInfo);
+                if (!(result is int) || (int)result != (int)Utilities.AuthenticationResult.Authenticated || _currentUser == null)
+                {
+                    return false;
+                }
+
+                LogEvent("LOGIN", String.Format("User [{0}] logged in to {1}", _currentUser.Name, _moduleName));
+            }
+
+            return true;
         }
 
-        public void RefreshDatabases(bool includeRemoved = false, bool ruleSetsOnly = false)
+        /// <summary>
+        /// Loads the rule sets: every one with allRuleSets, else those of the current user (only
+        /// the one named RuleSetName when that is set); each with its folders, rules and overrides
+        /// unless headersOnly. Removed items are loaded too, marked Removed.
+        /// </summary>
+        public bool RefreshDatabases(bool headersOnly = false, bool allRuleSets = false)
         {
-            throw new NotImplementedException();
+            _resetErrors();
+            _databases.Clear();
+            DataTable ruleSets = _db.Query("SELECT id, name, description, protected, created, modified FROM rule_sets " +
+                                           "WHERE (@all OR id IN (SELECT rule_set_id FROM user_rule_sets WHERE user_name = @user)) " +
+                                           "AND (@name = '' OR name = @name) ORDER BY name",
+                                           "@all", allRuleSets, "@user", _currentUser == null ? String.Empty : _currentUser.Name,
+                                           "@name", _ruleSetName ?? String.Empty);
+            if (ruleSets == null)
+            {
+                return _fail("Failed to load rule sets");
+            }
+
+            foreach (DataRow row in ruleSets.Rows)
+            {
+                GenericItem root = new GenericItem();
+                _readItem(root, row, GenericItem.ItemTypes.rootFolder);
+                root.RootID = root.ItemID;
+                root.Protected = (bool)row["protected"];
+                root.ResetItemProperties();
+
+                GenericItemDatabase db = new GenericItemDatabase(root);
+                db.RuleSetInfo.ID = root.ItemID;
+                db.RuleSetInfo.Name = root.ItemName;
+                db.RuleSetInfo.Description = root.Description;
+                db.RuleSetInfo.Protected = root.Protected;
+                _databases[root.ItemID] = db;
+
+                if (!headersOnly && !_loadItems(db))
+                {
+                    return false;
+                }
+            }
+
+            return headersOnly || _loadOverrides();
         }
 
+        private bool _loadItems(GenericItemDatabase db)
+        {
+            string id = db.RootItem.ItemID;
+            DataTable folders = _db.Query("SELECT id, parent_id, name, description, data_type, removed, version, created, modified " +
+                                          "FROM folders WHERE rule_set_id = @id AND parent_id IS NOT NULL ORDER BY name", "@id", id);
+            DataTable rules = _db.Query("SELECT id, folder_id, name, description, data_type, script, removed, version, created, modified " +
+                                        "FROM rules WHERE rule_set_id = @id ORDER BY name", "@id", id);
+            if (folders == null || rules == null)
+            {
+                return _fail("Failed to load rule set " + db.RootItem.ItemName);
+            }
+
+            Dictionary<string, GenericItem> parents = new Dictionary<string, GenericItem>();
+            parents[id] = db.RootItem;
+            foreach (DataRow row in folders.Rows)
+            {
+                GenericItem folder = new GenericItem();
+                _readItem(folder, row, GenericItem.ItemTypes.folder);
+                db.AddItem(folder.ItemID, folder, true);
+                parents[folder.ItemID] = folder;
+            }
+
+            foreach (DataRow row in folders.Rows)
+            {
+                _attach(parents, (string)row["parent_id"], parents[(string)row["id"]]);
+            }
+
+            foreach (DataRow row in rules.Rows)
+            {
+                RuleDetail rule = new RuleDetail((string)row["id"], id, (string)row["name"], (string)row["script"]);
+                _readItem(rule, row, GenericItem.ItemTypes.rule);
+                db.AddItem(rule.ItemID, rule, false);
+                _attach(parents, (string)row["folder_id"], rule);
+            }
+
+            db.RefreshFolderPaths();
+            return true;
+        }
+
+        /// <summary>
+        /// Puts item under its parent (the root when the parent is gone) and takes its loaded state
+        /// as the saved one.
+        /// </summary>
+        private void _attach(Dictionary<string, GenericItem> parents, string parentId, GenericItem item)
+        {
+            GenericItem parent;
+            if (!parents.TryGetValue(parentId, out parent))
+            {
+                parent = item.Database.RootItem;
+            }
+
+            parent.AddChild(item);
+            item.ResetItemProperties();
+        }
+
+        private void _readItem(GenericItem item, DataRow row, GenericItem.ItemTypes itemType)
+        {
+            item.ItemID = (string)row["id"];
+            item.ItemName = (string)row["name"];
+            item.Description = (string)row["description"];
+            item.ItemType = itemType;
+            item.Created = (DateTime)row["created"];
+            item.Modified = (DateTime)row["modified"];
+            if (itemType != GenericItem.ItemTypes.rootFolder)
+            {
+                item.DataType = (string)row["data_type"];
+                item.Removed = (bool)row["removed"];
+                item.Version = (int)row["version"];
+            }
+        }
+
+        /// <summary>
+        /// Links each loaded requester to the loaded item it may override.
+        /// </summary>
+        private bool _loadOverrides()
+        {
+            DataTable overrides = _db.Query("SELECT requester_id, target_id FROM overrides");
+            if (overrides == null)
+            {
+                return _fail("Failed to load overrides");
+            }
+
+            foreach (DataRow row in overrides.Rows)
+            {
+                GenericItem requester = FindItem((string)row["requester_id"]);
+                GenericItem target = FindItem((string)row["target_id"]);
+                if (requester != null && target != null)
+                {
+                    requester.ItemsToOverride[target.ItemID] = target;
+                    target.ItemsThatOverride[requester.ItemID] = requester;
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// The loaded rule or folder with this ID, or null.
+        /// </summary>
+        public GenericItem FindItem(string itemId)
+        {
+            foreach (GenericItemDatabase db in _databases.Values)
+            {
+                GenericItem item;
+                if (db.Items.TryGetValue(itemId, out item) || db.Folders.TryGetValue(itemId, out item))
+                {
+                    return item;
+                }
+            }
+
+            return null;
+        }
+
+        /// <summary>
+        /// Forgets the loaded rule sets.
+        /// </summary>
         public void Clear()
         {
-            throw new NotImplementedException();
+            _resetErrors();
+            _databases.Clear();
         }
 
-        public void LoadSecurityProfile(bool a, bool b, string c, string d, object e)
+        /// <summary>
+        /// Loads the rights, the roles with their rights, and the users (only those not removed
+        /// with activeUsersOnly, only the one named userName when that is not empty) with their
+        /// roles, rights and rule sets.
+        /// </summary>
+        public bool LoadSecurityProfile(bool activeUsersOnly, bool skipUsers, string userName, string roleName, object owner)
         {
-            throw new NotImplementedException();
+            DataTable rights = _db.Query("SELECT name, description, core FROM rights ORDER BY name");
+            DataTable roles = _db.Query("SELECT name, description, core FROM roles WHERE (@role = '' OR name = @role) ORDER BY name", "@role", roleName ?? String.Empty);
+            DataTable roleRights = _db.Query("SELECT role_name, right_name FROM role_rights");
+            if (rights == null || roles == null || roleRights == null)
+            {
+                return _fail("Failed to load the security profile");
+            }
+
+            _rights.Clear();
+            _roles.Clear();
+            _users.Clear();
+            foreach (DataRow row in rights.Rows)
+            {
+                RightProfile right = new RightProfile((string)row["name"], (string)row["description"]);
+                right.Core = (bool)row["core"];
+                _rights[right.Name] = right;
+            }
+
+            foreach (DataRow row in roles.Rows)
+            {
+                RoleProfile role = new RoleProfile((string)row["name"], (string)row["description"]);
+                role.Core = (bool)row["core"];
+                _roles[role.Name] = role;
+            }
+
+            foreach (DataRow row in roleRights.Rows)
+            {
+                RoleProfile role;
+                if (_roles.TryGetValue((string)row["role_name"], out role))
+                {
+                    role.Rights[(string)row["right_name"]] = _rights[(string)row["right_name"]];
+                }
+            }
+
+            return skipUsers || _loadUsers(activeUsersOnly, userName ?? String.Empty);
         }
 
+        private bool _loadUsers(bool activeUsersOnly, string userName)
+        {
+            DataTable users = _db.Query("SELECT name, password, description, can_change_password, need_to_change_password, windows_account, removed " +
+                                        "FROM users WHERE (NOT @active OR NOT removed) AND (@user = '' OR name = @user) ORDER BY name",
+                                        "@active", activeUsersOnly, "@user", userName);
+            DataTable userRoles = _db.Query("SELECT user_name, role_name FROM user_roles");
+            DataTable userRights = _db.Query("SELECT user_name, right_name FROM user_rights");
+            DataTable userRuleSets = _db.Query("SELECT u.user_name, u.rule_set_id, r.name FROM user_rule_sets u JOIN rule_sets r ON r.id = u.rule_set_id");
+            if (users == null || userRoles == null || userRights == null || userRuleSets == null)
+            {
+                return _fail("Failed to load users");
+            }
+
+            foreach (DataRow row in users.Rows)
+            {
+                UserProfile user = new UserProfile((string)row["name"], (string)row["description"]);
+                user.Password = (string)row["password"];
+                user.CanChangePassword = (bool)row["can_change_password"];
+                user.NeedToChangePassword = (bool)row["need_to_change_password"];
+                user.WindowsAccount = (bool)row["windows_account"];
+                user.Removed = (bool)row["removed"];
+                _users[user.Name] = user;
+            }
+
+            UserProfile owner;
+            foreach (DataRow row in userRoles.Rows)
+            {
+                RoleProfile role;
+                if (_users.TryGetValue((string)row["user_name"], out owner) && _roles.TryGetValue((string)row["role_name"], out role))
+                {
+                    owner.Roles[role.Name] = role;
+                }
+            }
+
+            foreach (DataRow row in userRights.Rows)
+            {
+                if (_users.TryGetValue((string)row["user_name"], out owner))
+                {
+                    owner.Rights[(string)row["right_name"]] = _rights[(string)row["right_name"]];
+                }
+            }
+
+            foreach (DataRow row in userRuleSets.Rows)
+            {
+                if (_users.TryGetValue((string)row["user_name"], out owner))
+                {
+                    owner.RuleSets[(string)row["rule_set_id"]] = (string)row["name"];
+                }
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// The loaded user of this name whose password is this one (any password when it is null),
+        /// or null.
+        /// </summary>
         public UserProfile FindUser(string username, string password)
         {
-            throw new NotImplementedException();
+            UserProfile user;
+            if (username == null || !_users.TryGetValue(username, out user))
+            {
+                return null;
+            }
+
+            return (password == null || user.Password == HashPassword(password)) ? user : null;
         }
 
+        /// <summary>
+        /// Stores the user's new password (UserProfile.Password); the user no longer needs to
+        /// change it.
+        /// </summary>
         public bool ChangePassword(UserProfile user)
         {
-            throw new NotImplementedException();
+            _resetErrors();
+            if (_db.Execute("UPDATE users SET password = @password, need_to_change_password = false, modified = now() WHERE name = @name",
+                            "@password", user.Password, "@name", user.Name) != 1)
+            {
+                return _fail("Failed to change the password of " + user.Name);
+            }
+
+            user.NeedToChangePassword = false;
+            LogEvent("PASSWORD", String.Format("User [{0}] changed the password", user.Name));
+            return true;
+        }
+
+        /// <summary>
+        /// The SHA-256 of the password's UTF-8 bytes, as lower-case hex: what the users table keeps.
+        /// </summary>
+        public static string HashPassword(string password)
+        {
+            using (SHA256 sha = SHA256.Create())
+            {
+                StringBuilder hex = new StringBuilder();
+                foreach (byte b in sha.ComputeHash(Encoding.UTF8.GetBytes(password)))
+                {
+                    hex.Append(b.ToString("x2"));
+                }
+
+                return hex.ToString();
+            }
         }
 
         public DataTable GetUsers(bool all, bool b, object c)
