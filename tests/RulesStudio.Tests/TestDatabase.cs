@@ -1,7 +1,11 @@
 using System;
+using System.Reflection;
 using GenericUtilities;
 using FileUtilities;
 using Xunit;
+
+// Windows Forms under Mono wants one thread at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace RulesStudio.Tests
 {
@@ -24,8 +28,9 @@ namespace RulesStudio.Tests
         }
 
         /// <summary>
-        /// A RulesDB connected and logged in as the user, its rule sets and test cases loaded, the
-        /// way frmRuleStudio_Load does it (the login handler answers in place of the dialog).
+        /// A RulesDB connected and logged in as the user, its rule sets loaded, the way
+        /// frmRuleStudio_Load does it (the login handler answers in place of the dialog). Tests
+        /// that need the test cases call RefreshTestCases.
         /// </summary>
         public static RulesDB Connect(string username = "admin", string password = "admin")
         {
@@ -39,8 +44,32 @@ namespace RulesStudio.Tests
             };
             Assert.True(rules.ConnectToDatabase());
             rules.RefreshDatabases(false, false);
-            rules.RefreshTestCases();
             return rules;
+        }
+
+        /// <summary>
+        /// Adds a user with this password holding these rights and every rule set; returns its
+        /// name.
+        /// </summary>
+        public static string NewUser(RulesDB rules, string password, params string[] rights)
+        {
+            string name = "user_" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Assert.Equal(1, rules.DB.Execute("INSERT INTO users (name, password) VALUES (@n, @p)", "@n", name, "@p", RulesDB.HashPassword(password)));
+            foreach (string right in rights)
+            {
+                rules.DB.Execute("INSERT INTO user_rights (user_name, right_name) VALUES (@n, @r)", "@n", name, "@r", right);
+            }
+
+            rules.DB.Execute("INSERT INTO user_rule_sets (user_name, rule_set_id) SELECT @n, id FROM rule_sets", "@n", name);
+            return name;
+        }
+
+        /// <summary>
+        /// A private control of a form.
+        /// </summary>
+        public static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
         }
     }
 }
