@@ -481,16 +481,6 @@ namespace FileUtilities
             }
         }
 
-        public DataTable GetUsers(bool all, bool b, object c)
-        {
-            throw new NotImplementedException();
-        }
-
-        public DataTable GetRules(bool all, object b)
-        {
-            throw new NotImplementedException();
-        }
-
         /// <summary>
         /// Writes an entry to the event log.
         /// </summary>

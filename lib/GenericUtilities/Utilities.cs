@@ -262,13 +262,49 @@ namespace GenericUtilities
         }
 
         /// <summary>
-        /// Starts a process with the arguments followed by each of fileNames (fileNames[0],
-        /// "," fileNames[1], " " fileNames[2] ...), waiting for its end only when asked. A process
+        /// Starts a process with the arguments followed by the fileNames (fileNames[0], ","
+        /// fileNames[1], then " " and each one after), waiting for its end only when asked. A process
         /// that can't be started is reported to the user and false returned.
         /// </summary>
         public static bool RunProcess(string processName, string arguments, bool waitForExit, string[] fileNames)
         {
-            throw new NotImplementedException();
+            string error = _startProcess(processName, arguments, waitForExit, fileNames);
+            if (error != null)
+            {
+                MessageBox.Show(String.Format("Failed to start {0}\r\n{1}", processName, error), "Error");
+                return false;
+            }
+
+            return true;
+        }
+
+        /// <summary>
+        /// Does RunProcess's work; the error's text when the process can't be started, else null.
+        /// </summary>
+        private static string _startProcess(string processName, string arguments, bool waitForExit, string[] fileNames)
+        {
+            string commandLine = arguments;
+            for (int i = 0; i < fileNames.Length; i++)
+            {
+                commandLine += (i == 1 ? "," : (commandLine.Length > 0 ? " " : "")) + fileNames[i];
+            }
+
+            try
+            {
+                using (Process process = Process.Start(new ProcessStartInfo(processName, commandLine) { UseShellExecute = false }))
+                {
+                    if (waitForExit)
+                    {
+                        process.WaitForExit();
+                    }
+                }
+
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
     }
 }

@@ -1,0 +1,95 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+using CommonControls;
+using GenericUtilities;
+using FileUtilities;
+
+namespace RulesStudio.Tests
+{
+    /// <summary>
+    /// The Help menu and the rest of the toolbar (issue 9): About, License, System Info, Register,
+    /// the company site.
+    /// </summary>
+    public class HelpTests
+    {
+        private static string _page(string basePath, string fileName)
+        {
+            using (frmAbout dlg = new frmAbout())
+            {
+                dlg.BasePath = basePath;
+                dlg.FileName = fileName;
+                dlg.Show();
+                string text = ((TextBox)dlg.Controls.Find("txtPage", true)[0]).Text;
+                dlg.Close();
+                return text;
+            }
+        }
+
+        [Fact]
+        public void AboutAndLicenseShowTheirPagesWithTheSymbolsFilledIn()
+        {
+            using (frmRuleStudio studio = new frmRuleStudio())
+            {
+                string about = _page(Utilities.GetSystemSymbol("X_HelpFilesRootPath"), "about.html");
+                Assert.StartsWith("X-ruleStudio\r\n\r\nVersion 6.2.21-build 3", about);
+                Assert.Contains("Licensed to: Evaluation\r\n", about);
+                Assert.DoesNotContain("X_", about);
+                Assert.DoesNotContain("<", about);
+
+                Assert.Contains("- You may not copy", _page(Utilities.GetSystemSymbol("X_HelpFilesRootPath"), "license.html"));
+                // The start's licence check refuses, so the menu keeps offering to register.
+                Assert.Equal("Register", TestDatabase.Field<ToolStripItem>(studio, "btnRegistration").Text);
+            }
+        }
+
+        /// <summary>
+        /// Adds an active and a removed user, and an active and a removed rule; the page is found
+        /// as the program finds it, from the program's folder src/bin/Debug.
+        /// </summary>
+        [Fact]
+        public void SystemInfoCountsUsersAndRules()
+        {
+            RulesDB rules = TestDatabase.Connect();
+            int[] before = { rules.GetUsers(true, false, null).Rows.Count, rules.GetUsers(false, false, null).Rows.Count,
+                             rules.GetRules(true, null).Rows.Count, rules.GetRules(false, null).Rows.Count };
+            string id = Guid.NewGuid().ToString("N");
+            rules.DB.Execute("INSERT INTO users (name, removed) VALUES (@a, false), (@b, true)", "@a", "a" + id, "@b", "b" + id);
+            rules.DB.Execute("INSERT INTO rules (id, rule_set_id, folder_id, name, removed) SELECT @a, id, id, 'A', false FROM rule_sets WHERE name = 'Default' " +
+                             "UNION ALL SELECT @b, id, id, 'B', true FROM rule_sets WHERE name = 'Default'", "@a", "a" + id, "@b", "b" + id);
+
+            int allUsers = rules.GetUsers(true, false, null).Rows.Count;
+            int activeRules = rules.GetRules(false, null).Rows.Count;
+            Assert.Equal(new[] { before[0] + 2, before[1] + 1, before[2] + 2, before[3] + 1 },
+                         new[] { allUsers, rules.GetUsers(false, false, null).Rows.Count, rules.GetRules(true, null).Rows.Count, activeRules });
+
+            Utilities.SetUserSymbol("RS_NumberOfAllUsers", allUsers.ToString());
+            Utilities.SetUserSymbol("RS_NumberOfActiveRules", activeRules.ToString());
+            string programFolder = Path.Combine(Utilities.GetSystemSymbol("X_HelpFilesRootPath"), "..", "bin", "Debug");
+            string page = _page(programFolder, "..\\..\\help\\system_info.html");
+            Assert.Contains(String.Format("Users: {0} (active: ", allUsers), page);
+            Assert.Contains(String.Format("(active: {0})", activeRules), page);
+        }
+
+        [Fact]
+        public void RunProcessStartsWithoutWaitingAndPassesTheFileNames()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+
+            DateTime start = DateTime.Now;
+            Assert.True(Utilities.RunProcess("sleep", "", false, new[] { "5" }));
+            Assert.True((DateTime.Now - start).TotalSeconds < 4);
+
+            Assert.True(Utilities.RunProcess("touch", "", true, new[] { Path.Combine(dir, "a"), "b", Path.Combine(dir, "c") }));
+            Assert.True(File.Exists(Path.Combine(dir, "a,b")));
+            Assert.True(File.Exists(Path.Combine(dir, "c")));
+
+            // RunProcess tells the user what this returns; the test reads it without the message box.
+            MethodInfo startProcess = typeof(Utilities).GetMethod("_startProcess", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.NotNull(startProcess.Invoke(null, new object[] { "rundll32", "", false, new[] { "url.dll", "FileProtocolHandler", "https://example.org" } }));
+        }
+    }
+}
