@@ -113,7 +113,7 @@ namespace RulesStudio
             this.grpConnection.Location = new Point(12, 12);
             this.grpConnection.Name = "grpConnection";
             this.grpConnection.Size = new Size(300, 130);
-            this.grpConnection.TabIndex = 0;
+            this.grpConnection.TabIndex = 1;
             this.grpConnection.TabStop = false;
             this.grpConnection.Text = "Database Connection";
             //
@@ -189,7 +189,7 @@ namespace RulesStudio
             this.grpEngine.Location = new Point(12, 150);
             this.grpEngine.Name = "grpEngine";
             this.grpEngine.Size = new Size(300, 78);
-            this.grpEngine.TabIndex = 1;
+            this.grpEngine.TabIndex = 0;
             this.grpEngine.TabStop = false;
             this.grpEngine.Text = "Rules Engine";
             //

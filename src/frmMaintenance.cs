@@ -165,6 +165,11 @@ namespace RulesStudio
 
                     break;
             }
+
+            // Mono leaves hidden a page that moved into the removed selected page's place, so the
+            // page left is selected anew.
+            tabControl1.SelectedIndex = -1;
+            tabControl1.SelectedIndex = 0;
         }
 
         private void btnViewFromDate_Click(object sender, EventArgs e)

@@ -53,24 +53,26 @@ namespace RulesStudio.Tests
         public void SystemInfoCountsUsersAndRules()
         {
             RulesDB rules = TestDatabase.Connect();
-            int[] before = { rules.GetUsers(true, false, null).Rows.Count, rules.GetUsers(false, false, null).Rows.Count,
-                             rules.GetRules(true, null).Rows.Count, rules.GetRules(false, null).Rows.Count };
+            Func<int[]> counts = () => new[] { rules.GetUsers(true, false, null).Rows.Count, rules.GetUsers(false, false, null).Rows.Count,
+                                               rules.GetRules(true, null).Rows.Count, rules.GetRules(false, null).Rows.Count };
+            int[] before = counts();
             string id = Guid.NewGuid().ToString("N");
             rules.DB.Execute("INSERT INTO users (name, removed) VALUES (@a, false), (@b, true)", "@a", "a" + id, "@b", "b" + id);
             rules.DB.Execute("INSERT INTO rules (id, rule_set_id, folder_id, name, removed) SELECT @a, id, id, 'A', false FROM rule_sets WHERE name = 'Default' " +
                              "UNION ALL SELECT @b, id, id, 'B', true FROM rule_sets WHERE name = 'Default'", "@a", "a" + id, "@b", "b" + id);
 
-            int allUsers = rules.GetUsers(true, false, null).Rows.Count;
-            int activeRules = rules.GetRules(false, null).Rows.Count;
-            Assert.Equal(new[] { before[0] + 2, before[1] + 1, before[2] + 2, before[3] + 1 },
-                         new[] { allUsers, rules.GetUsers(false, false, null).Rows.Count, rules.GetRules(true, null).Rows.Count, activeRules });
+            int[] after = counts();
+            Assert.Equal(new[] { before[0] + 2, before[1] + 1, before[2] + 2, before[3] + 1 }, after);
+            string[] symbols = { "RS_NumberOfAllUsers", "RS_NumberOfActiveUsers", "RS_NumberOfAllRules", "RS_NumberOfActiveRules" };
+            for (int i = 0; i < 4; i++)
+            {
+                Utilities.SetUserSymbol(symbols[i], after[i].ToString());
+            }
 
-            Utilities.SetUserSymbol("RS_NumberOfAllUsers", allUsers.ToString());
-            Utilities.SetUserSymbol("RS_NumberOfActiveRules", activeRules.ToString());
-            string programFolder = Path.Combine(Utilities.GetSystemSymbol("X_HelpFilesRootPath"), "..", "bin", "Debug");
+            string programFolder = Path.Combine(Utilities.ConvertFilePath(Utilities.GetConfigString("helpFiles", null)), "..", "bin", "Debug");
             string page = _page(programFolder, "..\\..\\help\\system_info.html");
-            Assert.Contains(String.Format("Users: {0} (active: ", allUsers), page);
-            Assert.Contains(String.Format("(active: {0})", activeRules), page);
+            Assert.Contains(String.Format("Users: {0} (active: {1})", after[0], after[1]), page);
+            Assert.Contains(String.Format("Rules: {0} (active: {1})", after[2], after[3]), page);
         }
 
         [Fact]

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Globalization;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 using CommonControls;
@@ -25,15 +24,7 @@ namespace RulesStudio.Tests
 
         private static GenericItemDatabase _find(RulesDB rules, string name)
         {
-            foreach (GenericItemDatabase db in rules.Databases.Values)
-            {
-                if (db.RuleSetInfo.Name == name)
-                {
-                    return db;
-                }
-            }
-
-            return null;
+            return rules.Databases.Values.FirstOrDefault(db => db.RuleSetInfo.Name == name);
         }
 
         private static T _control<T>(Control parent, string name) where T : Control
@@ -43,15 +34,7 @@ namespace RulesStudio.Tests
 
         private static TreeNode _node(TreeView tree, string text)
         {
-            foreach (TreeNode node in tree.Nodes)
-            {
-                if (node.Text == text)
-                {
-                    return node;
-                }
-            }
-
-            return null;
+            return tree.Nodes.Cast<TreeNode>().First(node => node.Text == text);
         }
 
         [Fact]
@@ -148,8 +131,7 @@ namespace RulesStudio.Tests
 
             DataTable left = rules.DB.Query("SELECT id FROM rules WHERE id = ANY(@ids) UNION ALL SELECT id FROM folders WHERE id = ANY(@ids) " +
                                             "UNION ALL SELECT target_id FROM overrides WHERE requester_id = ANY(@ids)", "@ids", ids);
-            Assert.Equal(1, left.Rows.Count);
-            Assert.Equal(ids[3], left.Rows[0][0]);
+            Assert.Equal(ids[3], left.Rows.Cast<DataRow>().Single()[0]);
             Assert.NotNull(_find(TestDatabase.Connect(), name));
         }
 
@@ -171,9 +153,7 @@ namespace RulesStudio.Tests
                 DataGridView grid = TestDatabase.Field<DataGridView>(frm, "gridEventLog");
                 TestDatabase.Field<TextBox>(frm, "txtViewFromDate").Text = second;
                 TestDatabase.Field<TextBox>(frm, "txtViewToDate").Text = second;
-                // Under Mono the page left after the others are removed stays hidden until shown
-                // on screen, so Go is pressed through its handler.
-                frm.GetType().GetMethod("btnViewGO_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, new object[] { null, EventArgs.Empty });
+                TestDatabase.Field<Button>(frm, "btnViewGO").PerformClick();
 
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), row => (string)row.Cells["gridColEventDetails"].Value == text &&
                                 (string)row.Cells["gridColEventType"].Value == "TEST" && (string)row.Cells["gridColCreated"].Value == second);
