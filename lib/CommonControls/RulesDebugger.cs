@@ -224,7 +224,7 @@ namespace CommonControls
             // 
             // colStatusText
             // 
-            this.colStatusText.FillWeight = 300F;
+            this.colStatusText.FillWeight = 200F;
             this.colStatusText.HeaderText = "Text";
             this.colStatusText.Name = "colStatusText";
             // 
@@ -381,7 +381,7 @@ namespace CommonControls
 
         /// <summary>
         /// Rows of name (column 0), kind (column 1: parameter, variable, return) and value (column
-        /// 2, typed by the user for parameters, set by a run for the others).
+        /// 2: typed by the user for parameters, each symbol's value after a run).
         /// </summary>
         public DataGridView SymbolsGrid
         {
@@ -431,10 +431,9 @@ namespace CommonControls
             rule.LoadIcode();
             foreach (DataGridViewRow row in gridSymbols.Rows)
             {
-                // a value never typed leaves the parameter undefined
-                if ((string)row.Cells[1].Value == _parameterKind && row.Cells[2].Value != null)
+                if ((string)row.Cells[1].Value == _parameterKind)
                 {
-                    rule.SetSymbol((string)row.Cells[0].Value, (string)row.Cells[2].Value);
+                    rule.SetSymbol((string)row.Cells[0].Value, (string)row.Cells[2].Value ?? String.Empty);
                 }
             }
 
@@ -449,10 +448,7 @@ namespace CommonControls
             {
                 foreach (SilSymbol currSymbol in currFrame.Symbols.Values)
                 {
-                    if (!currSymbol.ExternalSymbol)
-                    {
-                        _setValue(currSymbol.Name, currSymbol.ValueObject.GetString(true));
-                    }
+                    _setValue(currSymbol.Name, currSymbol.ValueObject.GetString(true));
                 }
             }
 

@@ -24,9 +24,9 @@ namespace StialRuntime
             Symbols = symbols;
         }
 
-        public string Name { get; private set; }
-
         public List<SilSymbol> Symbols { get; private set; }
+
+        internal string Name { get; private set; }
 
         internal Prepared<Script> When { get; private set; }
 
