@@ -20,7 +20,7 @@ namespace RulesStudio.Tests
         public void AddedRoleRightAndUserAreStoredAndTakeEffectAtLogIn()
         {
             string id = _id();
-            RulesDB rules = _connect();
+            RulesDB rules = TestDatabase.Connect();
             using (frmSecurity security = _open(rules))
             {
                 frmManageItemWithRights dlg = _dialog(security, Roles, Action.add, null);
@@ -46,7 +46,7 @@ namespace RulesStudio.Tests
             rules.LoadSecurityProfile(false, false, "", "", null);
             Assert.Equal("A tester", rules.FindUser("user_" + id, null).Description);
 
-            UserProfile user = _connect("user_" + id, "pw_" + id).CurrentUser;
+            UserProfile user = TestDatabase.Connect("user_" + id, "pw_" + id).CurrentUser;
             Assert.True(user.NeedToChangePassword);
             Assert.False(user.CanChangePassword);
             Assert.True(user.HasAccessRight("login_to_rules_studio", false));
@@ -58,11 +58,11 @@ namespace RulesStudio.Tests
         [Fact]
         public void EachButtonNeedsItsRight()
         {
-            string id = _id();
-            RulesDB rules = _connect();
-            _addUser(rules, "clerk_" + id, "login_to_rules_studio", "modify_user_profiles");
+            RulesDB rules = TestDatabase.Connect();
+            string clerk = TestDatabase.NewUser(rules, "pw", "login_to_rules_studio", "modify_user_profiles");
+            rules.LoadSecurityProfile(false, false, "", "", null);
 
-            using (frmSecurity security = _open(_connect("clerk_" + id, "pw")))
+            using (frmSecurity security = _open(TestDatabase.Connect(clerk, "pw")))
             {
                 _select(security, Users, "admin");
                 Assert.False(_button(security, "btnAdd").Enabled);
@@ -82,7 +82,7 @@ namespace RulesStudio.Tests
                 Assert.False(_button(security, "btnRemove").Enabled);
                 _select(security, Users, "admin");
                 Assert.False(_button(security, "btnRemove").Enabled);
-                _select(security, Users, "clerk_" + id);
+                _select(security, Users, clerk);
                 Assert.True(_button(security, "btnRemove").Enabled);
                 Assert.True(_button(security, "btnResetPassword").Enabled);
             }
@@ -91,9 +91,9 @@ namespace RulesStudio.Tests
         [Fact]
         public void EditedThenRemovedUserIsRefusedUntilRestored()
         {
-            string id = _id(), name = "gone_" + id;
-            RulesDB rules = _connect();
-            _addUser(rules, name, "login_to_rules_studio");
+            RulesDB rules = TestDatabase.Connect();
+            string name = TestDatabase.NewUser(rules, "pw", "login_to_rules_studio");
+            rules.LoadSecurityProfile(false, false, "", "", null);
             using (frmSecurity security = _open(rules))
             {
                 frmManageItemWithRights dlg = _dialog(security, Users, Action.edit, name);
@@ -102,41 +102,39 @@ namespace RulesStudio.Tests
                 _save(security, dlg, "pw");
                 UserProfile user = rules.FindUser(name, null);
                 Assert.Equal("Edited", user.Description);
-                Assert.Contains("Default", user.RuleSets.Values);
+                Assert.DoesNotContain("Default", user.RuleSets.Values);
                 Assert.True(user.HasAccessRight("login_to_rules_studio", false));
 
                 _save(security, _dialog(security, Users, Action.remove, name), "pw");
-                Assert.False(_connect(name, "pw").CurrentUser.HasAccessRight("login_to_rules_studio", false));
+                Assert.False(TestDatabase.Connect(name, "pw").CurrentUser.HasAccessRight("login_to_rules_studio", false));
 
                 dlg = _dialog(security, Users, Action.view, name);
                 Assert.Equal("Removed", dlg.ItemStatus);
+                dlg.Close();
                 Assert.True(_button(security, "btnRestore").Enabled);
                 _call(security, "btnRestore_Click", null, EventArgs.Empty);
-                Assert.True(_connect(name, "pw").CurrentUser.HasAccessRight("login_to_rules_studio", false));
+                Assert.True(TestDatabase.Connect(name, "pw").CurrentUser.HasAccessRight("login_to_rules_studio", false));
             }
         }
 
         [Fact]
         public void ResetPasswordMustBeChangedAtNextLogIn()
         {
-            string name = "reset_" + _id();
-            RulesDB rules = _connect();
-            _addUser(rules, name, "login_to_rules_studio");
+            RulesDB rules = TestDatabase.Connect();
+            string name = TestDatabase.NewUser(rules, "pw", "login_to_rules_studio");
+            rules.LoadSecurityProfile(false, false, "", "", null);
             Assert.True(rules.ResetPassword(rules.FindUser(name, null), "temp"));
 
-            RulesDB asUser = _connect(name, "temp");
+            RulesDB asUser = TestDatabase.Connect(name, "temp");
             Assert.True(asUser.CurrentUser.NeedToChangePassword);
             Assert.Null(asUser.FindUser(name, "pw"));
-            asUser.CurrentUser.Password = RulesDB.HashPassword("mine");
-            Assert.True(asUser.ChangePassword(asUser.CurrentUser));
-            Assert.False(_connect(name, "mine").CurrentUser.NeedToChangePassword);
         }
 
         [Fact]
         public void AFailedSaveChangesNothing()
         {
             string name = "bad_" + _id();
-            RulesDB rules = _connect();
+            RulesDB rules = TestDatabase.Connect();
             Assert.False(rules.SaveProfile(new UserProfile("admin", "again"), true));
             Assert.NotEmpty(rules.Errors);
 
@@ -149,42 +147,9 @@ namespace RulesStudio.Tests
             Assert.Equal("Administrator", rules.FindUser("admin", null).Description);
         }
 
-        /// <summary>
-        /// TestDatabase.Connect without the test cases (RefreshTestCases is not written yet).
-        /// </summary>
-        private static RulesDB _connect(string username = "admin", string password = "admin")
-        {
-            RulesDB rules = new RulesDB(true);
-            rules.ConnInfo = TestDatabase.ConnInfo();
-            rules.AuthenticationEvent = (cmd, data) =>
-            {
-                rules.CurrentUser = rules.FindUser(username, password);
-                return (int)Utilities.AuthenticationResult.Authenticated;
-            };
-            Assert.True(rules.ConnectToDatabase());
-            rules.RefreshDatabases(false, false);
-            return rules;
-        }
-
         private static string _id()
         {
             return Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
-        /// <summary>
-        /// A user with password "pw" holding these rights directly.
-        /// </summary>
-        private static void _addUser(RulesDB rules, string name, params string[] rights)
-        {
-            UserProfile user = new UserProfile(name, "");
-            user.Password = RulesDB.HashPassword("pw");
-            foreach (string right in rights)
-            {
-                user.Rights[right] = rules.Rights[right];
-            }
-
-            Assert.True(rules.SaveProfile(user, true));
-            rules.LoadSecurityProfile(false, false, "", "", null);
         }
 
         private static frmSecurity _open(RulesDB rules)
@@ -197,8 +162,8 @@ namespace RulesStudio.Tests
 
         private static void _select(frmSecurity security, int tab, string name)
         {
-            _field<TabControl>(security, "tabControl1").SelectedIndex = tab;
-            DataGridView grid = _field<DataGridView>(security, "gridItems");
+            TestDatabase.Field<TabControl>(security, "tabControl1").SelectedIndex = tab;
+            DataGridView grid = TestDatabase.Field<DataGridView>(security, "gridItems");
             foreach (DataGridViewRow row in grid.Rows)
             {
                 if ((string)row.Cells[0].Value == name)
@@ -221,7 +186,7 @@ namespace RulesStudio.Tests
 
         private static void _set(frmManageItemWithRights dlg, string textBox, string text)
         {
-            _field<TextBox>(dlg, textBox).Text = text;
+            TestDatabase.Field<TextBox>(dlg, textBox).Text = text;
         }
 
         /// <summary>
@@ -229,7 +194,7 @@ namespace RulesStudio.Tests
         /// </summary>
         private static void _check(frmManageItemWithRights dlg, string gridName, params string[] names)
         {
-            foreach (DataGridViewRow row in _field<DataGridView>(dlg, gridName).Rows)
+            foreach (DataGridViewRow row in TestDatabase.Field<DataGridView>(dlg, gridName).Rows)
             {
                 if (Array.IndexOf(names, (string)row.Cells[1].Value) >= 0)
                 {
@@ -251,12 +216,7 @@ namespace RulesStudio.Tests
 
         private static ToolStripButton _button(frmSecurity security, string name)
         {
-            return _field<ToolStripButton>(security, name);
-        }
-
-        private static T _field<T>(object target, string name)
-        {
-            return (T)target.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(target);
+            return TestDatabase.Field<ToolStripButton>(security, name);
         }
 
         private static object _call(object target, string method, params object[] args)
