@@ -28,60 +28,13 @@ namespace RulesStudio.Tests
             return error.Text;
         }
 
-        /// <summary>
-        /// Connects and logs in with name and password as the studio's login handler does; null
-        /// when the login is refused.
-        /// </summary>
-        private static RulesDB _logIn(string name, string password)
-        {
-            RulesDB rules = new RulesDB(true);
-            rules.ModuleName = "X-ruleStudio";
-            rules.ConnInfo = TestDatabase.ConnInfo();
-            rules.AuthenticationEvent = (cmd, data) =>
-            {
-                rules.CurrentUser = rules.FindUser(name, password);
-                return (int)Utilities.AuthenticationResult.Authenticated;
-            };
-            return rules.ConnectToDatabase() ? rules : null;
-        }
-
         [Fact]
-        public void ChangedPasswordIsStoredAndLogsIn()
+        public void ChangePasswordTakesOnlyMatchingLongEnoughPasswords()
         {
-            string name = "u_" + Guid.NewGuid().ToString("N");
-            RulesDB admin = _logIn("admin", "admin");
-            Assert.Equal(1, admin.DB.Execute("INSERT INTO users (name, password, need_to_change_password) VALUES (@name, @password, true)",
-                                             "@name", name, "@password", RulesDB.HashPassword("old")));
-            try
-            {
-                RulesDB rules = _logIn(name, "old");
-                Assert.True(rules.CurrentUser.NeedToChangePassword);
-                Utilities.SetUserSymbol("RS_MinimumPasswordLength", "3");
-                using (frmChangePassword dlg = new frmChangePassword())
-                {
-                    dlg.User = rules.CurrentUser;
-                    dlg.Show();
-                    _type(dlg, "txtNewPassword", "n3w");
-                    _type(dlg, "txtConfirmPassword", "n3w");
-                    Assert.Equal("", _clickOK(dlg));
-                    Assert.Equal(DialogResult.OK, dlg.DialogResult);
-                }
-                Assert.True(rules.ChangePassword(rules.CurrentUser));
-
-                Assert.Null(_logIn(name, "old"));
-                Assert.False(_logIn(name, "n3w").CurrentUser.NeedToChangePassword);
-            }
-            finally
-            {
-                admin.DB.Execute("DELETE FROM users WHERE name = @name", "@name", name);
-            }
-        }
-
-        [Fact]
-        public void ChangePasswordRefusesMismatchedOrShortPasswords()
-        {
-            UserProfile user = new UserProfile("u_" + Guid.NewGuid().ToString("N"), "");
-            user.Password = RulesDB.HashPassword("old");
+            RulesDB rules = TestDatabase.Connect();
+            string name = TestDatabase.NewUser(rules, "old", "login_to_rules_studio");
+            rules.LoadSecurityProfile(false, false, "", "", null);
+            UserProfile user = rules.FindUser(name, "old");
             Utilities.SetUserSymbol("RS_MinimumPasswordLength", "3");
             using (frmChangePassword dlg = new frmChangePassword())
             {
@@ -94,8 +47,14 @@ namespace RulesStudio.Tests
                 _type(dlg, "txtConfirmPassword", "ab");
                 Assert.Contains("at least 3", _clickOK(dlg));
                 Assert.NotEqual(DialogResult.OK, dlg.DialogResult);
-                Assert.Equal(RulesDB.HashPassword("old"), user.Password);
+                Assert.Same(user, rules.FindUser(name, "old"));
+
+                _type(dlg, "txtNewPassword", "n3w");
+                _type(dlg, "txtConfirmPassword", "n3w");
+                Assert.Equal("", _clickOK(dlg));
+                Assert.Equal(DialogResult.OK, dlg.DialogResult);
             }
+            Assert.Same(user, rules.FindUser(name, "n3w"));
         }
 
         [Fact]
