@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
 using System.Windows.Forms;
 using GenericUtilities;
+using FileUtilities;
 
 namespace CommonControls
 {
@@ -30,6 +32,8 @@ namespace CommonControls
         private int _imageIndex;
         private int _selectedImageIndex;
         private List<CustomCommand> _commands = new List<CustomCommand>();
+        private TreeNode _copyNode;
+        private string _findText;
 
         public CustomTree()
         {
@@ -47,6 +51,8 @@ namespace CommonControls
             this._tree.HideSelection = false;
             this._tree.Name = "_tree";
             this._tree.TabIndex = 0;
+            this._tree.AfterSelect += new TreeViewEventHandler(this._tree_AfterSelect);
+            this._tree.NodeMouseClick += new TreeNodeMouseClickEventHandler(this._tree_NodeMouseClick);
             // 
             // CustomTree
             // 
@@ -164,29 +170,594 @@ namespace CommonControls
             _commands.Add(command);
         }
 
+        /// <summary>
+        /// Shows the item's state on its node (see _showState) and raises AdjustItemEvent with it.
+        /// </summary>
         public void AdjustNodeView(GenericItem item)
         {
-            throw new NotImplementedException();
+            TreeNode node = item.Tag as TreeNode;
+            if (node != null)
+            {
+                _showState(node, item);
+            }
+
+            if (_adjustItemEvent != null)
+            {
+                _adjustItemEvent(null, item);
+            }
         }
 
+        /// <summary>
+        /// Empties the tree and forgets the node to paste and the text to find.
+        /// </summary>
         public void Clear(object arg)
         {
-            throw new NotImplementedException();
+            _tree.Nodes.Clear();
+            _cutNode = null;
+            _copyNode = null;
+            _findText = null;
         }
 
+        /// <summary>
+        /// Builds the tree again from the rule sets: a root node for each, its folders then its
+        /// rules by name.
+        /// </summary>
         public void LoadItems(Dictionary<string, GenericItemDatabase> databases)
         {
-            throw new NotImplementedException();
+            _tree.BeginUpdate();
+            Clear(null);
+            foreach (GenericItemDatabase db in databases.Values)
+            {
+                TreeNode root = _addWithState(null, db.RootItem);
+                _addChildren(root, db.RootItem);
+                root.Expand();
+            }
+
+            _tree.EndUpdate();
         }
 
+        /// <summary>
+        /// Shows every node's state again (after Save All).
+        /// </summary>
         public void ResetItems()
         {
-            throw new NotImplementedException();
+            foreach (TreeNode node in _allNodes())
+            {
+                _showState(node, (GenericItem)node.Tag);
+            }
         }
 
+        /// <summary>
+        /// Adds a node for item under parent (a root node when parent is null); the node and the
+        /// item's Tag point at each other.
+        /// </summary>
         public TreeNode Add(TreeNode parent, string text, GenericItem item)
         {
-            throw new NotImplementedException();
+            TreeNode node = new TreeNode(text);
+            node.Tag = item;
+            item.Tag = node;
+            if (parent == null)
+            {
+                _tree.Nodes.Add(node);
+            }
+            else
+            {
+                parent.Nodes.Add(node);
+            }
+
+            return node;
+        }
+
+        /// <summary>
+        /// The tree's keys: Ctrl+X/C/V cut, copy and paste, Ctrl+R restore, Ctrl+F, F3, Shift+F3
+        /// find, Ctrl+S and Ctrl+Shift+S save, Esc cancels the find and the CMD_ESC command, and
+        /// Alt+letter runs the custom command of key ALT_letter.
+        /// </summary>
+        protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
+        {
+            return _processKey(keyData) || base.ProcessCmdKey(ref msg, keyData);
+        }
+
+        private bool _processKey(Keys keyData)
+        {
+            TreeNode node = _tree.SelectedNode;
+            switch (keyData)
+            {
+                case Keys.Control | Keys.X:
+                    _cutOrCopy(node, true);
+                    return true;
+                case Keys.Control | Keys.C:
+                    _cutOrCopy(node, false);
+                    return true;
+                case Keys.Control | Keys.V:
+                    _paste(node);
+                    return true;
+                case Keys.Control | Keys.R:
+                    _restore(node);
+                    return true;
+                case Keys.Control | Keys.F:
+                    using (frmFind dlg = new frmFind())
+                    {
+                        dlg.FindText = _findText;
+                        if (dlg.ShowDialog() == DialogResult.OK)
+                        {
+                            _findText = dlg.FindText;
+                            _findAndReport(true);
+                        }
+                    }
+
+                    return true;
+                case Keys.F3:
+                    _findAndReport(true);
+                    return true;
+                case Keys.Shift | Keys.F3:
+                    _findAndReport(false);
+                    return true;
+                case Keys.Control | Keys.S:
+                    _raiseText("save_item", node);
+                    return true;
+                case Keys.Control | Keys.Shift | Keys.S:
+                    _raiseText("save_all_items", null);
+                    return true;
+                case Keys.Escape:
+                    _findText = null;
+                    _runCommand("CMD_ESC", node);
+                    return true;
+            }
+
+            return (keyData & Keys.Modifiers) == Keys.Alt && _runCommand("ALT_" + (keyData & Keys.KeyCode), node);
+        }
+
+        private void _tree_AfterSelect(object sender, TreeViewEventArgs e)
+        {
+            if (e.Node != null && e.Node.Tag != null && _itemSelectedEvent != null)
+            {
+                _itemSelectedEvent(null, e.Node);
+            }
+        }
+
+        /// <summary>
+        /// A right click selects the node and opens its context menu: New Folder on a folder or a
+        /// root, then each custom command whose condition gives a text for the node's item. The
+        /// menu's Tag is the node.
+        /// </summary>
+        private void _tree_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right || e.Node.Tag == null)
+            {
+                return;
+            }
+
+            _tree.SelectedNode = e.Node;
+            _activeNode = e.Node;
+            GenericItem item = (GenericItem)e.Node.Tag;
+            ContextMenu menu = new ContextMenu();
+            menu.Tag = e.Node;
+            if (_folderControlEnabled && !_readOnly && (item.ItemType == GenericItem.ItemTypes.folder || item.IsRootType))
+            {
+                menu.MenuItems.Add("New Folder", new EventHandler(_newFolder_Click));
+            }
+
+            foreach (CustomCommand command in _commands)
+            {
+                string text = _condition(command, item) as string;
+                if (!String.IsNullOrEmpty(text) && command.Click != null)
+                {
+                    menu.MenuItems.Add(text, command.Click);
+                }
+            }
+
+            if (menu.MenuItems.Count > 0)
+            {
+                menu.Show(_tree, e.Location);
+            }
+        }
+
+        /// <summary>
+        /// Asks a name and a description (CommonControls.frmNew) and adds a new folder, its ID from
+        /// GetNextIdEvent, under the folder or root the menu was opened on. Save All inserts it.
+        /// </summary>
+        private void _newFolder_Click(object sender, EventArgs e)
+        {
+            TreeNode node = (TreeNode)((MenuItem)sender).Parent.Tag;
+            GenericItem parent = (GenericItem)node.Tag;
+            frmNew dlg = new frmNew();
+            dlg.Title = "Folder";
+            if (dlg.ShowDialog() != DialogResult.OK)
+            {
+                return;
+            }
+
+            if (_nameTaken(parent, dlg.ItemName, false))
+            {
+                MessageBox.Show(String.Format("ERROR: a folder named [{0}] already exists", dlg.ItemName));
+                return;
+            }
+
+            GenericItem folder = new GenericItem();
+            folder.ItemID = (string)_getNextIdEvent(null, null);
+            folder.ItemName = dlg.ItemName;
+            folder.Description = dlg.Description;
+            folder.ItemType = GenericItem.ItemTypes.folder;
+            folder.NewItem = true;
+            _addItem(node, folder);
+        }
+
+        /// <summary>
+        /// Puts item under the folder of node, in the rule set and in the tree, and selects it.
+        /// </summary>
+        private void _addItem(TreeNode node, GenericItem item)
+        {
+            GenericItem parent = (GenericItem)node.Tag;
+            parent.AddChild(item);
+            parent.Database.AddItem(item.ItemID, item, item.ItemType != GenericItem.ItemTypes.rule);
+            _tree.SelectedNode = Add(node, item.ItemName, item);
+            AdjustNodeView(item);
+        }
+
+        /// <summary>
+        /// Ctrl+X keeps a rule or folder as CutNode; Ctrl+C keeps a rule to copy.
+        /// </summary>
+        private void _cutOrCopy(TreeNode node, bool cut)
+        {
+            if (node == null || ((GenericItem)node.Tag).IsRootType)
+            {
+                return;
+            }
+
+            if (cut)
+            {
+                _cutNode = node;
+                _copyNode = null;
+            }
+            else if (((GenericItem)node.Tag).ItemType == GenericItem.ItemTypes.rule)
+            {
+                _copyNode = node;
+                _cutNode = null;
+            }
+        }
+
+        /// <summary>
+        /// Pastes into the folder of node (the rule's folder when node is a rule), within the same
+        /// rule set: the cut item moves there (marked changed); a copied rule comes as a new rule
+        /// with a new ID, the same script and a free name.
+        /// </summary>
+        private void _paste(TreeNode node)
+        {
+            TreeNode sourceNode = _cutNode != null ? _cutNode : _copyNode;
+            if (node == null || sourceNode == null)
+            {
+                return;
+            }
+
+            if (((GenericItem)node.Tag).ItemType == GenericItem.ItemTypes.rule)
+            {
+                node = node.Parent;
+            }
+
+            GenericItem target = (GenericItem)node.Tag;
+            GenericItem source = (GenericItem)sourceNode.Tag;
+            if (target.RootItem != source.RootItem || source.Parent == target)
+            {
+                return;
+            }
+
+            if (sourceNode == _copyNode)
+            {
+                string name = source.ItemName;
+                for (int n = 2; _nameTaken(target, name, true); n++)
+                {
+                    name = String.Format("{0}_{1}", source.ItemName, n);
+                }
+
+                RuleDetail rule = new RuleDetail((string)_getNextIdEvent(null, null), target.RootItem.ItemID, name, source.ScriptText);
+                rule.NewItem = true;
+                rule.Description = source.Description;
+                rule.DataType = source.DataType;
+                _addItem(node, rule);
+                return;
+            }
+
+            for (GenericItem folder = target; folder != null; folder = folder.Parent)
+            {
+                if (folder == source)
+                {
+                    return;
+                }
+            }
+
+            if (_nameTaken(target, source.ItemName, source.ItemType == GenericItem.ItemTypes.rule))
+            {
+                MessageBox.Show(String.Format("ERROR: a {0} named [{1}] already exists", source.TypeName.ToLower(), source.ItemName));
+                return;
+            }
+
+            target.AddChild(source);
+            source.Changed = true;
+            sourceNode.Remove();
+            node.Nodes.Add(sourceNode);
+            _cutNode = null;
+            _tree.SelectedNode = sourceNode;
+            AdjustNodeView(source);
+        }
+
+        /// <summary>
+        /// Ctrl+R: takes the removal mark away from the node's rule or folder and selects it again.
+        /// </summary>
+        private void _restore(TreeNode node)
+        {
+            if (node == null)
+            {
+                return;
+            }
+
+            GenericItem item = (GenericItem)node.Tag;
+            if (item.IsRootType || !item.Removed)
+            {
+                return;
+            }
+
+            item.Removed = false;
+            item.Restored = true;
+            AdjustNodeView(item);
+            if (_itemSelectedEvent != null)
+            {
+                _itemSelectedEvent(null, node);
+            }
+        }
+
+        private void _findAndReport(bool forward)
+        {
+            if (!String.IsNullOrEmpty(_findText) && !_find(forward))
+            {
+                MessageBox.Show(String.Format("[{0}] was not found", _findText));
+            }
+        }
+
+        /// <summary>
+        /// Selects the next (or previous) rule after the selected node, wrapping around, that
+        /// ClientSearchEvent finds the text in; false when none does.
+        /// </summary>
+        private bool _find(bool forward)
+        {
+            List<TreeNode> nodes = _allNodes();
+            int start = nodes.IndexOf(_tree.SelectedNode);
+            if (start < 0)
+            {
+                start = forward ? -1 : nodes.Count;
+            }
+
+            for (int i = 1; i <= nodes.Count; i++)
+            {
+                TreeNode node = nodes[((start + (forward ? i : -i)) % nodes.Count + nodes.Count) % nodes.Count];
+                GenericItem item = (GenericItem)node.Tag;
+                if (item.ItemType == GenericItem.ItemTypes.rule && (bool)_clientSearchEvent(_findText, item))
+                {
+                    _tree.SelectedNode = node;
+                    node.EnsureVisible();
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private void _raiseText(string command, object data)
+        {
+            if (_clientTextEvent != null)
+            {
+                _clientTextEvent(command, data);
+            }
+        }
+
+        /// <summary>
+        /// Runs the custom command of this key on node, as its menu entry would (the sender is a
+        /// MenuItem whose menu's Tag is the node), when its condition allows it there.
+        /// </summary>
+        private bool _runCommand(string key, TreeNode node)
+        {
+            CustomCommand command = _commands.Find(c => c.Key == key);
+            if (command == null || command.Click == null || node == null || _condition(command, (GenericItem)node.Tag) == null)
+            {
+                return false;
+            }
+
+            ContextMenu menu = new ContextMenu();
+            menu.Tag = node;
+            command.Click(menu.MenuItems.Add(command.CommandText), EventArgs.Empty);
+            return true;
+        }
+
+        /// <summary>
+        /// What the command's condition answers for item (null when the command is not offered on
+        /// the item's type).
+        /// </summary>
+        private object _condition(CustomCommand command, GenericItem item)
+        {
+            if (command.ItemTypes.Count > 0 && !command.ItemTypes.Contains(item.ItemType))
+            {
+                return null;
+            }
+
+            return command.Condition(command, item);
+        }
+
+        /// <summary>
+        /// Removed items grey and struck through, new or changed ones blue, saved ones plain; the
+        /// pending override requester (CMD_FIND) stays underlined.
+        /// </summary>
+        private void _showState(TreeNode node, GenericItem item)
+        {
+            FontStyle style = FontStyle.Regular;
+            if (item.Removed || item.OriginalRemoved)
+            {
+                node.ForeColor = Color.Gray;
+                style = FontStyle.Strikeout;
+            }
+            else
+            {
+                node.ForeColor = item.Changed || item.DescriptionChanged || item.OverridesChanged ? Color.Blue : _tree.ForeColor;
+            }
+
+            CustomCommand find = _commands.Find(c => c.Key == "CMD_FIND");
+            if (find != null && find.Condition(find, item) == item)
+            {
+                style |= FontStyle.Underline;
+            }
+
+            node.NodeFont = new Font(_tree.Font, style);
+        }
+
+        private TreeNode _addWithState(TreeNode parent, GenericItem item)
+        {
+            TreeNode node = Add(parent, item.ItemName, item);
+            _showState(node, item);
+            return node;
+        }
+
+        private void _addChildren(TreeNode node, GenericItem folder)
+        {
+            foreach (GenericItem child in _sorted(folder.ChildFolders.Values))
+            {
+                _addChildren(_addWithState(node, child), child);
+            }
+
+            foreach (GenericItem child in _sorted(folder.ChildItems.Values))
+            {
+                _addWithState(node, child);
+            }
+        }
+
+        private static List<GenericItem> _sorted(IEnumerable<GenericItem> items)
+        {
+            List<GenericItem> list = new List<GenericItem>(items);
+            list.Sort((a, b) => String.Compare(a.ItemName, b.ItemName, StringComparison.OrdinalIgnoreCase));
+            return list;
+        }
+
+        private static bool _nameTaken(GenericItem folder, string name, bool isRule)
+        {
+            if (isRule)
+            {
+                return folder.FindChildItemByName(name) != null;
+            }
+
+            foreach (GenericItem child in folder.ChildFolders.Values)
+            {
+                if (String.Equals(child.ItemName, name, StringComparison.OrdinalIgnoreCase))
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        /// <summary>
+        /// Every node, depth first in tree order.
+        /// </summary>
+        private List<TreeNode> _allNodes()
+        {
+            List<TreeNode> nodes = new List<TreeNode>();
+            Stack<TreeNode> stack = new Stack<TreeNode>();
+            for (int i = _tree.Nodes.Count - 1; i >= 0; i--)
+            {
+                stack.Push(_tree.Nodes[i]);
+            }
+
+            while (stack.Count > 0)
+            {
+                TreeNode node = stack.Pop();
+                nodes.Add(node);
+                for (int i = node.Nodes.Count - 1; i >= 0; i--)
+                {
+                    stack.Push(node.Nodes[i]);
+                }
+            }
+
+            return nodes;
+        }
+
+        /// <summary>
+        /// Asks the text to find (Ctrl+F).
+        /// </summary>
+        private class frmFind : Form
+        {
+            private Label lblFind;
+            private TextBox txtFind;
+            private Button btnOK;
+            private Button btnCancel;
+
+            public frmFind()
+            {
+                InitializeComponent();
+            }
+
+            public string FindText
+            {
+                get { return txtFind.Text; }
+                set { txtFind.Text = value; }
+            }
+
+            private void InitializeComponent()
+            {
+                this.lblFind = new Label();
+                this.txtFind = new TextBox();
+                this.btnOK = new Button();
+                this.btnCancel = new Button();
+                this.SuspendLayout();
+                // 
+                // lblFind
+                // 
+                this.lblFind.AutoSize = true;
+                this.lblFind.Location = new Point(12, 15);
+                this.lblFind.Name = "lblFind";
+                this.lblFind.Text = "Find:";
+                // 
+                // txtFind
+                // 
+                this.txtFind.Location = new Point(55, 12);
+                this.txtFind.Name = "txtFind";
+                this.txtFind.Size = new Size(257, 20);
+                this.txtFind.TabIndex = 0;
+                // 
+                // btnOK
+                // 
+                this.btnOK.DialogResult = DialogResult.OK;
+                this.btnOK.Location = new Point(156, 44);
+                this.btnOK.Name = "btnOK";
+                this.btnOK.Size = new Size(75, 23);
+                this.btnOK.TabIndex = 1;
+                this.btnOK.Text = "OK";
+                // 
+                // btnCancel
+                // 
+                this.btnCancel.DialogResult = DialogResult.Cancel;
+                this.btnCancel.Location = new Point(237, 44);
+                this.btnCancel.Name = "btnCancel";
+                this.btnCancel.Size = new Size(75, 23);
+                this.btnCancel.TabIndex = 2;
+                this.btnCancel.Text = "Cancel";
+                // 
+                // frmFind
+                // 
+                this.AcceptButton = this.btnOK;
+                this.CancelButton = this.btnCancel;
+                this.ClientSize = new Size(324, 79);
+                this.Controls.Add(this.lblFind);
+                this.Controls.Add(this.txtFind);
+                this.Controls.Add(this.btnOK);
+                this.Controls.Add(this.btnCancel);
+                this.FormBorderStyle = FormBorderStyle.FixedDialog;
+                this.MaximizeBox = false;
+                this.MinimizeBox = false;
+                this.Name = "frmFind";
+                this.ShowInTaskbar = false;
+                this.StartPosition = FormStartPosition.CenterParent;
+                this.Text = "Find";
+                this.ResumeLayout(false);
+                this.PerformLayout();
+            }
         }
     }
 }

@@ -54,11 +54,12 @@ namespace GenericUtilities
         }
 
         /// <summary>
-        /// True when the item was moved or renamed, or its script differs from the saved one.
+        /// True when the item is new or was moved, or its script differs from the saved one. A
+        /// folder's changed overrides count too, since Save All writes the folders that changed.
         /// </summary>
-        public bool Changed
+        public virtual bool Changed
         {
-            get { return _changed || _scriptText != _originalScriptText; }
+            get { return _changed || _newItem || _scriptText != _originalScriptText || (_overridesChanged && _itemType != ItemTypes.rule); }
             set { _changed = value; }
         }
 

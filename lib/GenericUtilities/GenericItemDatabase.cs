@@ -100,11 +100,31 @@ namespace GenericUtilities
         }
 
         /// <summary>
-        /// Drops the folder from the rule set and from its parent.
+        /// Drops the folder, with every folder and rule under it, from the rule set, and the folder
+        /// from its parent.
         /// </summary>
         public void RemoveFolder(string itemId)
         {
-            _removeFrom(_folders, itemId);
+            GenericItem folder;
+            if (_folders.TryGetValue(itemId, out folder))
+            {
+                _dropContents(folder);
+                _removeFrom(_folders, itemId);
+            }
+        }
+
+        private void _dropContents(GenericItem folder)
+        {
+            foreach (GenericItem child in folder.ChildItems.Values)
+            {
+                _items.Remove(child.ItemID);
+            }
+
+            foreach (GenericItem child in folder.ChildFolders.Values)
+            {
+                _dropContents(child);
+                _folders.Remove(child.ItemID);
+            }
         }
 
         private void _removeFrom(Dictionary<string, GenericItem> list, string itemId)
