@@ -1050,7 +1050,7 @@ namespace RulesStudio
                     return cmd.CommandText;
                 }
             }
-            else if (item.ItemType == GenericItem.ItemTypes.folder || item.ItemType == GenericItem.ItemTypes.ruleSet)
+            else if (item.ItemType == GenericItem.ItemTypes.folder || item.ItemType == GenericItem.ItemTypes.rootFolder)
             {
                 foreach (GenericItem currChild in item.ChildItems.Values)
                 {
