@@ -22,7 +22,7 @@ namespace FileUtilities
         {
             _id = id;
             _name = name;
-            _value = value;
+            _value = value ?? String.Empty;
         }
 
         public string ID
@@ -35,10 +35,13 @@ namespace FileUtilities
             get { return _name; }
         }
 
+        /// <summary>
+        /// The value as text; null (a grid cell emptied by the user) is kept as "".
+        /// </summary>
         public string Value
         {
             get { return _value; }
-            set { _value = value; }
+            set { _value = value ?? String.Empty; }
         }
 
         public bool Enabled
@@ -72,6 +75,18 @@ namespace FileUtilities
         {
             get { return _returnValue; }
             set { _returnValue = value; }
+        }
+
+        /// <summary>
+        /// A new symbol of the same ID, name and kind (External, ReturnValue) holding value,
+        /// enabled, with no data file.
+        /// </summary>
+        public RuleSymbol Copy(string value)
+        {
+            RuleSymbol symbol = new RuleSymbol(_id, _name, value);
+            symbol._external = _external;
+            symbol._returnValue = _returnValue;
+            return symbol;
         }
     }
 }

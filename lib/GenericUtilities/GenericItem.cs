@@ -54,9 +54,10 @@ namespace GenericUtilities
         }
 
         /// <summary>
-        /// True when the item was moved or renamed, or its script differs from the saved one.
+        /// True when the item was moved or renamed, or its script differs from the saved one (a
+        /// rule also when one of its test cases changed).
         /// </summary>
-        public bool Changed
+        public virtual bool Changed
         {
             get { return _changed || _scriptText != _originalScriptText; }
             set { _changed = value; }
