@@ -173,7 +173,16 @@ namespace RulesStudio.Tests
                 renamed.Name = "New";
                 renamed.Renamed = true;
                 removed.Removed = true;
-                Assert.Equal("[Gone]", removed.FormattedName);
+                DataGridView grid = TestDatabase.Field<DataGridView>(studio, "gridTestCases");
+                foreach (RuleTestCase testCase in rule.TestCases.Values)
+                {
+                    grid.Rows[grid.Rows.Add()].Cells["gridColTestCaseName"].Value = testCase.FormattedName;
+                }
+
+                Assert.Equal("[Gone]", grid.Rows[1].Cells["gridColTestCaseName"].Value);
+                Assert.Equal(1, _call(studio, "_findTestCaseInList", "Gone"));
+                Assert.Equal(2, _call(studio, "_findTestCaseInList", "Edited"));
+                Assert.Equal(-1, _call(studio, "_findTestCaseInList", "Edite"));
                 _save(rules, rule);
                 Assert.Equal(2, rule.TestCases.Count);
             }
@@ -294,26 +303,6 @@ namespace RulesStudio.Tests
                 copy.FindVariable("*RETURN*", ACTUAL).Symbol.Value = "5";
                 Assert.False(copy.Changed);
                 Assert.Throws<System.Xml.XmlException>(() => copy.DeSerialize("not xml", true));
-            }
-        }
-
-        [Fact]
-        public void FindTestCaseInListStripsBracketsAndTheChangeMark()
-        {
-            RuleDetail rule = new RuleDetail(Guid.NewGuid().ToString(), "ROOT", "tc", _script);
-            using (frmRuleStudio studio = _studio(rule))
-            {
-                DataGridView grid = TestDatabase.Field<DataGridView>(studio, "gridTestCases");
-                _newTestCase(studio, rule, "Changed");
-                _newTestCase(studio, rule, "Removed").Removed = true;
-                foreach (RuleTestCase testCase in rule.TestCases.Values)
-                {
-                    grid.Rows[grid.Rows.Add()].Cells["gridColTestCaseName"].Value = testCase.FormattedName;
-                }
-
-                Assert.Equal(0, _call(studio, "_findTestCaseInList", "Changed"));
-                Assert.Equal(1, _call(studio, "_findTestCaseInList", "Removed"));
-                Assert.Equal(-1, _call(studio, "_findTestCaseInList", "Change"));
             }
         }
     }
