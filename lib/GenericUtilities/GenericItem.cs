@@ -55,7 +55,8 @@ namespace GenericUtilities
 
         /// <summary>
         /// True when the item is new or was moved, or its script differs from the saved one. A
-        /// folder's changed overrides count too, since Save All writes the folders that changed.
+        /// folder's changed overrides count too, since Save All writes the folders that changed. A
+        /// rule is also changed when one of its test cases changed.
         /// </summary>
         public virtual bool Changed
         {
