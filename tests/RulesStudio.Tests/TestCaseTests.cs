@@ -53,11 +53,11 @@ namespace RulesStudio.Tests
         }
 
         /// <summary>
-        /// Saves the rule's test cases as saving the rule does.
+        /// Saves the rule as _saveAllRules does.
         /// </summary>
         private static void _save(RulesDB rules, RuleDetail rule)
         {
-            Assert.True((bool)_call(rules, "_saveTestCases", rule));
+            Assert.True(rules.SaveRule(rule));
             rule.ResetItemProperties();
         }
 
