@@ -62,6 +62,8 @@ namespace RulesStudio.Tests
                              "UNION ALL SELECT @b, id, id, 'B', true FROM rule_sets WHERE name = 'Default'", "@a", "a" + id, "@b", "b" + id);
 
             int[] after = counts();
+            // A removed rule left behind would make the main window ask to save it when closed.
+            rules.DB.Execute("DELETE FROM rules WHERE id = @b", "@b", "b" + id);
             Assert.Equal(new[] { before[0] + 2, before[1] + 1, before[2] + 2, before[3] + 1 }, after);
             string[] symbols = { "RS_NumberOfAllUsers", "RS_NumberOfActiveUsers", "RS_NumberOfAllRules", "RS_NumberOfActiveRules" };
             for (int i = 0; i < 4; i++)
