@@ -53,7 +53,7 @@ namespace RulesStudio
                 Utilities.SetSystemSymbol("X_ProductName", _moduleName);
 
                 Utilities.SetUserSymbol("RS_MinimumPasswordLength", "3");
-                Utilities.SetUserSymbol("RE_Optimizer", Utilities.GetConfigString("optimizer", "ON"));
+                Utilities.SetUserSymbol("RS_Optimizer", Utilities.GetConfigString("optimizer", "ON"));
             }
 
             // load license info            

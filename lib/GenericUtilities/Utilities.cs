@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace GenericUtilities
 {
@@ -22,6 +23,7 @@ namespace GenericUtilities
         public enum AuthenticationResult { Authenticated = 0, Failed = 1, UserCancelledChangingRefName = 2 };
 
         private static Dictionary<string, string> _userSymbols = new Dictionary<string, string>();
+        private const string _userSymbolsKey = @"Software\GenericUtilities\UserSymbols";
         private static Dictionary<string, string> _systemSymbols = new Dictionary<string, string>();
 
         /// <summary>
@@ -52,15 +54,36 @@ namespace GenericUtilities
             return arg.Substring(option.Length + 1);
         }
 
+        /// <summary>
+        /// A user symbol: set in this run, else kept from an earlier one (the registry, under
+        /// HKEY_CURRENT_USER\Software\GenericUtilities\UserSymbols); empty when never set.
+        /// </summary>
         public static string GetUserSymbol(string name)
         {
             string value;
-            return _userSymbols.TryGetValue(name, out value) ? value : String.Empty;
+            if (!_userSymbols.TryGetValue(name, out value))
+            {
+                using (RegistryKey key = Registry.CurrentUser.OpenSubKey(_userSymbolsKey))
+                {
+                    value = key == null ? null : key.GetValue(name) as string;
+                }
+
+                _userSymbols[name] = value = value ?? String.Empty;
+            }
+
+            return value;
         }
 
+        /// <summary>
+        /// Sets a user symbol for this run and the next ones.
+        /// </summary>
         public static void SetUserSymbol(string name, string value)
         {
             _userSymbols[name] = value;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(_userSymbolsKey))
+            {
+                key.SetValue(name, value ?? String.Empty);
+            }
         }
 
         public static string GetSystemSymbol(string name)

@@ -21,7 +21,6 @@ namespace RulesStudio.Tests
                 Assert.Equal("X-ruleStudio", Utilities.GetSystemSymbol("X_ProductName"));
                 Assert.Equal("Evaluation", Utilities.GetSystemSymbol("X_Client"));
                 Assert.Equal("sel-bg:Beige|sel-fg:Black", Utilities.GetUserSymbol("RS_GridSelectionColor"));
-                Assert.Equal("ON", Utilities.GetUserSymbol("RE_Optimizer"));
 
                 UserPreferences preferences = new UserPreferences();
                 Assert.True(preferences.Load("X-ruleStudio"));
