@@ -437,7 +437,7 @@ namespace CommonControls
 
             GenericItem target = (GenericItem)node.Tag;
             GenericItem source = (GenericItem)sourceNode.Tag;
-            if (target.RootItem != source.RootItem || source.Parent == target)
+            if (target.RootItem != source.RootItem)
             {
                 return;
             }
@@ -455,6 +455,11 @@ namespace CommonControls
                 rule.Description = source.Description;
                 rule.DataType = source.DataType;
                 _addItem(node, rule);
+                return;
+            }
+
+            if (target == source.Parent)
+            {
                 return;
             }
 
