@@ -13,9 +13,9 @@ namespace FileUtilities
         private const string _itemColumns = "@id, @ruleSet, @parent, @name, @description, @dataType, @removed, @version";
 
         /// <summary>
-        /// Writes the rule: inserted when new, else updated (folder, name, description, script,
-        /// removal mark); a changed script of a saved rule raises its version. The rule's flags are
-        /// left for the caller to reset.
+        /// Writes the rule with its overrides and test cases: inserted when new, else updated
+        /// (folder, name, description, script, removal mark); a changed script of a saved rule
+        /// raises its version. The rule's flags are left for the caller to reset.
         /// </summary>
         public bool SaveRule(RuleDetail rule)
         {
@@ -27,6 +27,7 @@ namespace FileUtilities
             bool saved = _db.InTransaction(() =>
                 _db.Execute(sql, _itemParameters(rule, version, "@script", rule.ScriptText)) == 1 &&
                 _saveOverrides(rule) &&
+                _saveTestCases(rule) &&
                 _logSave(rule, String.Format("version {0}", version)));
             if (!saved)
             {

@@ -34,6 +34,7 @@ namespace RulesStudio.Tests
         public void Dispose()
         {
             _studio.Dispose();
+            TreeTests.Drop(_rules, _ruleSet);
         }
 
         private GenericItem _item(string name)

@@ -56,6 +56,20 @@ namespace RulesStudio.Tests
         public void Dispose()
         {
             _tree.Dispose();
+            if (_rules != null)
+            {
+                Drop(_rules, _rules.RuleSetName);
+            }
+        }
+
+        /// <summary>
+        /// Deletes the test's rule set with what it holds, so that no other test loads its removed
+        /// items.
+        /// </summary>
+        public static void Drop(RulesDB rules, string ruleSetName)
+        {
+            rules.DB.Execute("DELETE FROM rule_sets WHERE name = @n; DELETE FROM overrides o WHERE NOT EXISTS (SELECT 1 FROM rules WHERE id IN (o.requester_id, o.target_id)) " +
+                             "AND NOT EXISTS (SELECT 1 FROM folders WHERE id IN (o.requester_id, o.target_id))", "@n", ruleSetName);
         }
 
         private void _open(params string[] scripts)
