@@ -51,6 +51,8 @@ namespace CommonControls
             this._tree.HideSelection = false;
             this._tree.Name = "_tree";
             this._tree.TabIndex = 0;
+            this._tree.DrawMode = TreeViewDrawMode.OwnerDrawText;
+            this._tree.DrawNode += new DrawTreeNodeEventHandler(this._tree_DrawNode);
             this._tree.AfterSelect += new TreeViewEventHandler(this._tree_AfterSelect);
             this._tree.NodeMouseClick += new TreeNodeMouseClickEventHandler(this._tree_NodeMouseClick);
             // 
@@ -306,6 +308,35 @@ namespace CommonControls
             }
 
             return (keyData & Keys.Modifiers) == Keys.Alt && _runCommand("ALT_" + (keyData & Keys.KeyCode), node);
+        }
+
+        /// <summary>
+        /// Draws a node's text, with the underline and the strike-out of its font drawn as lines
+        /// (the pending override requester, removed items), which the tree's own drawing leaves
+        /// out under Mono.
+        /// </summary>
+        private void _tree_DrawNode(object sender, DrawTreeNodeEventArgs e)
+        {
+            Font font = e.Node.NodeFont != null ? e.Node.NodeFont : _tree.Font;
+            bool selected = (e.State & TreeNodeStates.Selected) != 0;
+            Color color = selected ? SystemColors.HighlightText : e.Node.ForeColor.IsEmpty ? _tree.ForeColor : e.Node.ForeColor;
+            Rectangle bounds = e.Bounds;
+            using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : _tree.BackColor))
+            using (Pen pen = new Pen(color))
+            {
+                e.Graphics.FillRectangle(back, bounds);
+                TextRenderer.DrawText(e.Graphics, e.Node.Text, font, bounds, color, TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding);
+                int right = bounds.Left + Math.Min(bounds.Width, TextRenderer.MeasureText(e.Node.Text, font, bounds.Size, TextFormatFlags.NoPadding).Width);
+                if (font.Underline)
+                {
+                    e.Graphics.DrawLine(pen, bounds.Left, bounds.Bottom - 2, right, bounds.Bottom - 2);
+                }
+
+                if (font.Strikeout)
+                {
+                    e.Graphics.DrawLine(pen, bounds.Left, bounds.Top + bounds.Height / 2, right, bounds.Top + bounds.Height / 2);
+                }
+            }
         }
 
         private void _tree_AfterSelect(object sender, TreeViewEventArgs e)
