@@ -172,7 +172,8 @@ namespace FileUtilities
         /// <summary>
         /// Loads the rule sets: every one with allRuleSets, else those of the current user (only
         /// the one named RuleSetName when that is set); each with its folders, rules and overrides
-        /// unless headersOnly. Removed items are loaded too, marked Removed.
+        /// unless headersOnly. Removed items are loaded (marked Removed) only with allRuleSets (for
+        /// maintenance): the studio's tree shows, saves and asks about pending removals only.
         /// </summary>
         public bool RefreshDatabases(bool headersOnly = false, bool allRuleSets = false)
         {
@@ -203,7 +204,7 @@ namespace FileUtilities
                 db.RuleSetInfo.Protected = root.Protected;
                 _databases[root.ItemID] = db;
 
-                if (!headersOnly && !_loadItems(db))
+                if (!headersOnly && !_loadItems(db, allRuleSets))
                 {
                     return false;
                 }
@@ -212,13 +213,13 @@ namespace FileUtilities
             return headersOnly || _loadOverrides();
         }
 
-        private bool _loadItems(GenericItemDatabase db)
+        private bool _loadItems(GenericItemDatabase db, bool withRemoved)
         {
             string id = db.RootItem.ItemID;
             DataTable folders = _db.Query("SELECT id, parent_id, name, description, data_type, removed, version, created, modified " +
-                                          "FROM folders WHERE rule_set_id = @id AND parent_id IS NOT NULL ORDER BY name", "@id", id);
+                                          "FROM folders WHERE rule_set_id = @id AND parent_id IS NOT NULL AND (@all OR NOT removed) ORDER BY name", "@id", id, "@all", withRemoved);
             DataTable rules = _db.Query("SELECT id, folder_id, name, description, data_type, script, removed, version, created, modified " +
-                                        "FROM rules WHERE rule_set_id = @id ORDER BY name", "@id", id);
+                                        "FROM rules WHERE rule_set_id = @id AND (@all OR NOT removed) ORDER BY name", "@id", id, "@all", withRemoved);
             if (folders == null || rules == null)
             {
                 return _fail("Failed to load rule set " + db.RootItem.ItemName);
