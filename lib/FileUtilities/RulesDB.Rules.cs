@@ -13,9 +13,9 @@ namespace FileUtilities
         private const string _itemColumns = "@id, @ruleSet, @parent, @name, @description, @dataType, @removed, @version";
 
         /// <summary>
-        /// Writes the rule: inserted when new, else updated (folder, name, description, script,
-        /// removal mark), with its test cases; a changed script of a saved rule raises its version.
-        /// The rule's flags are left for the caller to reset.
+        /// Writes the rule with its overrides and test cases: inserted when new, else updated
+        /// (folder, name, description, script, removal mark); a changed script of a saved rule
+        /// raises its version. The rule's flags are left for the caller to reset.
         /// </summary>
         public bool SaveRule(RuleDetail rule)
         {
