@@ -55,15 +55,10 @@ namespace RulesStudio
         private void btnCreate_Click(object sender, EventArgs e)
         {
             string name = txtRuleSetName.Text.Trim();
-            if (name.Length == 0)
+            string error = CommonControls.frmNew.CheckName("Rule set", name);
+            if (error.Length > 0)
             {
-                MessageBox.Show("Rule set name is missing");
-                return;
-            }
-
-            if (!Utilities.IsProperSymbolName(name, false))
-            {
-                MessageBox.Show("Rule set name can include only alphanumeric and underscore ('_') characters");
+                MessageBox.Show(error);
                 return;
             }
 
