@@ -326,6 +326,7 @@ namespace RulesStudio
             // get rid of history/testing
             if (tabControlDesignerTestCases.Contains(tabTestCases))
             {
+                tabControlDesignerTestCases.SelectedTab = tabDesigner;
                 tabControlDesignerTestCases.TabPages.Remove(tabTestCases);
             }
 
@@ -363,6 +364,7 @@ namespace RulesStudio
             // get rid of history/testing
             if (tabControlDesignerTestCases.Contains(tabTestCases))
             {
+                tabControlDesignerTestCases.SelectedTab = tabDesigner;
                 tabControlDesignerTestCases.TabPages.Remove(tabTestCases);
             }
 
@@ -429,6 +431,7 @@ namespace RulesStudio
                     // get rid of history/testing
                     if (tabControlDesignerTestCases.Contains(tabTestCases))
                     {
+                        tabControlDesignerTestCases.SelectedTab = tabDesigner;
                         tabControlDesignerTestCases.TabPages.Remove(tabTestCases);
                     }
 
@@ -1226,6 +1229,7 @@ namespace RulesStudio
             // get rid of history/testing
             if (tabControlDesignerTestCases.Contains(tabTestCases))
             {
+                tabControlDesignerTestCases.SelectedTab = tabDesigner;
                 tabControlDesignerTestCases.TabPages.Remove(tabTestCases);
             }
         }
@@ -1711,6 +1715,7 @@ namespace RulesStudio
                     // get rid of history/testing
                     if (tabControlDesignerTestCases.Contains(tabTestCases))
                     {
+                        tabControlDesignerTestCases.SelectedTab = tabDesigner;
                         tabControlDesignerTestCases.TabPages.Remove(tabTestCases);
                     }
                 }

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
@@ -276,6 +277,39 @@ namespace RulesStudio.Tests
                 _call(studio, "_formatReport", format);
                 Assert.Contains("Grand totals:\r\n  Passed = 2\r\n  Failed = 3", format[1].ToString());
             }
+        }
+
+        /// <summary>
+        /// Selecting the root while the Test Cases tab holds the focus takes that tab away; the
+        /// Designer page stays shown (under Mono the removal used to throw and blank the pane).
+        /// </summary>
+        [Fact]
+        public void LeavingTheTestCasesTabWithTheFocusInItShowsTheDesigner()
+        {
+            RulesDB rules = TestDatabase.Connect();
+            string ruleSet = TreeTests.NewRuleSet(rules, "a = 1;");
+            using (frmRuleStudio studio = new frmRuleStudio())
+            {
+                studio.ConnInfo.Catalog = TestDatabase.Catalog;
+                studio.RuleSetName = ruleSet;
+                studio.RulesDB.CurrentUser = rules.CurrentUser;
+                studio.Show();
+                TreeView tree = TestDatabase.Field<CustomTree>(studio, "tvRules").BaseTree;
+                TabControl tabs = TestDatabase.Field<TabControl>(studio, "tabControlDesignerTestCases");
+                tree.SelectedNode = (TreeNode)TreeTests.Find(studio.RulesDB, "r1").Tag;
+                tabs.SelectedTab = TestDatabase.Field<TabPage>(studio, "tabTestCases");
+                TestDatabase.Field<DataGridView>(studio, "gridTestCases").Focus();
+
+                tree.SelectedNode = tree.Nodes[0];
+
+                TabPage designer = TestDatabase.Field<TabPage>(studio, "tabDesigner");
+                Assert.Equal(new[] { designer }, tabs.TabPages.Cast<TabPage>());
+                Assert.Same(designer, tabs.SelectedTab);
+                Assert.True(designer.Visible);
+                studio.Close();
+            }
+
+            TreeTests.Drop(rules, ruleSet);
         }
 
         [Fact]
