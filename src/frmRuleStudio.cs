@@ -3099,29 +3099,29 @@ namespace RulesStudio
         // overrides
         private void btnRequestToOverride_Click(object sender, EventArgs e)
         {
-            // Alt+R, A, V and T reach the tree's custom commands registered as ALT_R, ALT_A, ALT_V
-            // and ALT_T.
-            SendKeys.Send("%(r)");
+            // Alt+R, A, V and T (and Esc below) go straight to the tree's key handling, which runs
+            // the custom commands registered as ALT_R, ALT_A, ALT_V and ALT_T (and CMD_ESC).
+            tvRules.ProcessKey(Keys.Alt | Keys.R);
         }
 
         private void btnAllowOverride_Click(object sender, EventArgs e)
         {
-            SendKeys.Send("%(a)");
+            tvRules.ProcessKey(Keys.Alt | Keys.A);
         }
 
         private void btnViewEditOverrideRequesters_Click(object sender, EventArgs e)
         {
-            SendKeys.Send("%(v)");
+            tvRules.ProcessKey(Keys.Alt | Keys.V);
         }
 
         private void btnViewEditOverrideTargets_Click(object sender, EventArgs e)
         {
-            SendKeys.Send("%(t)");
+            tvRules.ProcessKey(Keys.Alt | Keys.T);
         }
 
         private void btnCancelOverrideRequest_Click(object sender, EventArgs e)
         {
-            SendKeys.Send("{ESC}");
+            tvRules.ProcessKey(Keys.Escape);
         }
 
         //

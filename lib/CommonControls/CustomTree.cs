@@ -257,10 +257,14 @@ namespace CommonControls
         /// </summary>
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
-            return _processKey(keyData) || base.ProcessCmdKey(ref msg, keyData);
+            return ProcessKey(keyData) || base.ProcessCmdKey(ref msg, keyData);
         }
 
-        private bool _processKey(Keys keyData)
+        /// <summary>
+        /// Does what the key does on the tree, for the selected node; false for a key the tree
+        /// does not handle.
+        /// </summary>
+        public bool ProcessKey(Keys keyData)
         {
             TreeNode node = _tree.SelectedNode;
             switch (keyData)

@@ -59,7 +59,7 @@ namespace RulesStudio.Tests
         private void _key(GenericItem folder, Keys keys)
         {
             _tree.BaseTree.SelectedNode = (TreeNode)folder.Tag;
-            typeof(CustomTree).GetMethod("_processKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(_tree, new object[] { keys });
+            _tree.ProcessKey(keys);
         }
 
         private static bool _underlined(GenericItem item)
@@ -92,6 +92,20 @@ namespace RulesStudio.Tests
             _key(f, Keys.Escape);
             Assert.False(_underlined(f));
             Assert.False(_run("ALT_A", a));
+        }
+
+        [Fact]
+        public void OverridesMenuRequestsAndAllowsOnTheItemInFocus()
+        {
+            GenericItem a = _item("r1"), b = _item("r2");
+            _tree.BaseTree.SelectedNode = (TreeNode)b.Tag;
+            TestDatabase.Field<ToolStripItem>(_studio, "btnRequestToOverride").PerformClick();
+            _tree.BaseTree.SelectedNode = (TreeNode)a.Tag;
+            TestDatabase.Field<ToolStripItem>(_studio, "btnAllowOverride").PerformClick();
+
+            Assert.Same(b, a.FindItemThatOverrides(b.ItemID));
+            Assert.Same(a, b.ItemsToOverride[a.ItemID]);
+            Assert.True(TestDatabase.Field<ToolStripItem>(_studio, "btnSaveItem").Enabled);
         }
 
         [Fact]

@@ -127,7 +127,7 @@ namespace RulesStudio.Tests
 
         private void _key(Keys keys)
         {
-            _call("_processKey", keys);
+            _tree.ProcessKey(keys);
         }
 
         private static int _logged(RulesDB rules, string eventType, string itemId)
