@@ -1,6 +1,9 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using System.Reflection;
+using System.Text;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 using CommonControls;
@@ -75,6 +78,43 @@ namespace RulesStudio.Tests
             string page = _page(programFolder, "..\\..\\help\\system_info.html");
             Assert.Contains(String.Format("Users: {0} (active: {1})", after[0], after[1]), page);
             Assert.Contains(String.Format("Rules: {0} (active: {1})", after[2], after[3]), page);
+        }
+
+        /// <summary>
+        /// Help > Help starts the viewer MONO_HELP_VIEWER names (here a script that writes down its
+        /// argument) with the studio's help file, which is a CHM file.
+        /// </summary>
+        [Fact]
+        public void HelpStartsTheViewerWithTheHelpFile()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            string viewer = Path.Combine(dir, "viewer"), record = Path.Combine(dir, "argument");
+            File.WriteAllText(viewer, String.Format("#!/bin/sh\nprintf %s \"$1\" > {0}.tmp && mv {0}.tmp {0}\n", record));
+            Process.Start("chmod", "+x " + viewer).WaitForExit();
+
+            string before = Environment.GetEnvironmentVariable("MONO_HELP_VIEWER");
+            Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", viewer);
+            try
+            {
+                using (frmRuleStudio studio = new frmRuleStudio())
+                {
+                    TestDatabase.Field<ToolStripItem>(studio, "btnHelp").PerformClick();
+                }
+
+                for (int i = 0; i < 100 && !File.Exists(record); i++)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("MONO_HELP_VIEWER", before);
+            }
+
+            string chm = File.ReadAllText(record);
+            Assert.Equal(Path.GetFullPath(Path.Combine(Utilities.GetSystemSymbol("X_HelpFilesRootPath"), "help_ruleStudio.chm")), Path.GetFullPath(chm));
+            Assert.Equal("ITSF", Encoding.ASCII.GetString(File.ReadAllBytes(chm), 0, 4));
         }
 
         [Fact]
