@@ -185,8 +185,8 @@ namespace RulesStudio
 		{
 			if ( txtItemName.Text.Trim().Length == 0 )
 			{
-				// Reads _item, so Item must be set before Save for every action, including add.
-				MessageBox.Show(string.Format("{0} name is missing",_item.ItemTypeName) );
+				// Item may be unset when adding, and then _itemType names the kind, as in Load.
+				MessageBox.Show(string.Format("{0} name is missing", _item != null ? _item.ItemTypeName : _itemType.ToString()) );
 				return;
 			}
 			// Only the untrimmed text is checked here, and it is also stored untrimmed.
@@ -212,6 +212,7 @@ namespace RulesStudio
 			_rightNames = _collectNames(gridRights);
 			_collectRulesets(gridRulesets);
 			_canChangePassword = chkCanChangePassword.Checked;
+			_windowsAccount = chkWindowsAccount.Checked;
 
 			DialogResult = DialogResult.OK;
 			Close();
@@ -268,7 +269,7 @@ namespace RulesStudio
 					Utilities.SetGridColors(gridRulesets, Utilities.GetUserSymbol("RS_GridSelectionColor") );
 
 					// These values are read back by the action switch below to set
-					// chkCanChangePassword, so this switch must run first.
+					// chkCanChangePassword and chkWindowsAccount, so this switch must run first.
 					if ( _item != null )
 					{
 						UserProfile up = (UserProfile)_item;
@@ -312,7 +313,7 @@ namespace RulesStudio
 					if ( _itemType == ManageItemType.user )
 					{
 						_buildRolesGrid(false, _item);
-						_buildRulesetGrid(true, _item);
+						_buildRulesetGrid(false, _item);
 					}
 					if ( _itemType == ManageItemType.user || _itemType == ManageItemType.role )
 					{
@@ -324,6 +325,8 @@ namespace RulesStudio
 					txtItemDescription.Enabled = false;
 					chkCanChangePassword.Checked = _canChangePassword;
 					chkCanChangePassword.Enabled = false;
+					chkWindowsAccount.Checked = _windowsAccount;
+					chkWindowsAccount.Enabled = false;
 					btnSave.Text = "OK";
 					break;
 				case ManageItemAction.edit:
@@ -341,6 +344,7 @@ namespace RulesStudio
 					txtItemName.Enabled = false;
 					txtItemDescription.Text = _item.Description;
 					chkCanChangePassword.Checked = _canChangePassword;
+					chkWindowsAccount.Checked = _windowsAccount;
 					// This must follow the txtItemName.Text assignment, because
 					// txtItemName_TextChanged turns Save on whenever the name is non-blank and
 					// ignores _initialized.
@@ -351,7 +355,7 @@ namespace RulesStudio
 					if ( _itemType == ManageItemType.user )
 					{
 						_buildRolesGrid(false, _item);
-						_buildRulesetGrid(true, _item);
+						_buildRulesetGrid(false, _item);
 					}
 					if ( _itemType == ManageItemType.user || _itemType == ManageItemType.role )
 					{
@@ -363,6 +367,8 @@ namespace RulesStudio
 					txtItemDescription.Enabled = false;
 					chkCanChangePassword.Checked = _canChangePassword;
 					chkCanChangePassword.Enabled = false;
+					chkWindowsAccount.Checked = _windowsAccount;
+					chkWindowsAccount.Enabled = false;
 					btnSave.Enabled = false;
 					break;
 			}			
@@ -371,7 +377,7 @@ namespace RulesStudio
 			{
 				lblUserStatus.Text = _itemStatus;
 			}
-			// Set last on purpose. Until now, filling the description and checkbox raises their
+			// Set last on purpose. Until now, filling the description and checkboxes raises their
 			// change events, and those handlers enable Save only once this flag is true.
 			_initialized = true;
 		}
@@ -905,6 +911,7 @@ namespace RulesStudio
 			this.chkWindowsAccount.TabIndex = 1;
 			this.chkWindowsAccount.Text = "Windows Account";
 			this.chkWindowsAccount.UseVisualStyleBackColor = true;
+			this.chkWindowsAccount.CheckedChanged += new System.EventHandler(this.chkCanChangePassword_CheckedChanged);
 			// 
 			// frmManageItemWithRights
 			// 

@@ -193,6 +193,7 @@ namespace RulesStudio
             if (user != null)
             {
                 user.CanChangePassword = dlg.CanChangePassword;
+                user.WindowsAccount = dlg.WindowsAccount;
                 user.Password = RulesDB.HashPassword(password);
                 user.NeedToChangePassword = true;
             }

@@ -11,9 +11,9 @@ namespace FileUtilities
     public partial class RulesDB
     {
         /// <summary>
-        /// Stores a user with its description, CanChangePassword, roles, rights and rule sets (a new
-        /// one with its Password and NeedToChangePassword too), a role with its rights, or a right.
-        /// Adding a name that exists fails.
+        /// Stores a user with its description, CanChangePassword, WindowsAccount, roles, rights and
+        /// rule sets (a new one with its Password and NeedToChangePassword too), a role with its
+        /// rights, or a right. Adding a name that exists fails.
         /// </summary>
         public bool SaveProfile(GenericProfile item, bool isNew)
         {
@@ -23,9 +23,10 @@ namespace FileUtilities
             if (user != null)
             {
                 sql = isNew
-                    ? "INSERT INTO users (name, description, can_change_password, password, need_to_change_password) " +
-                      "VALUES (@name, @description, @canChange, @password, @needChange)"
-                    : "UPDATE users SET description = @description, can_change_password = @canChange, modified = now() WHERE name = @name";
+                    ? "INSERT INTO users (name, description, can_change_password, windows_account, password, need_to_change_password) " +
+                      "VALUES (@name, @description, @canChange, @windowsAccount, @password, @needChange)"
+                    : "UPDATE users SET description = @description, can_change_password = @canChange, windows_account = @windowsAccount, " +
+                      "modified = now() WHERE name = @name";
             }
             else
             {
@@ -37,6 +38,7 @@ namespace FileUtilities
             return _change(item, isNew ? "added" : "modified", () =>
                 _db.Execute(sql, "@name", item.Name, "@description", item.Description,
                             "@canChange", user != null && user.CanChangePassword,
+                            "@windowsAccount", user != null && user.WindowsAccount,
                             "@password", user == null ? String.Empty : user.Password,
                             "@needChange", user != null && user.NeedToChangePassword) >= 0
                 && (item is RightProfile || _saveLinks(user != null ? "user_rights" : "role_rights", owner, "right_name", item.Name, item.Rights.Keys))

@@ -21,6 +21,21 @@ namespace RulesStudio.Tests
         {
             string id = _id();
             RulesDB rules = TestDatabase.Connect();
+
+            // Added with no Item, which Load allows: a checked right turns Save on, and Save
+            // refuses the blank name in a message box.
+            using (frmManageItemWithRights blank = new frmManageItemWithRights())
+            {
+                blank.ItemType = frmManageItemWithRights.ManageItemType.role;
+                blank.Action = Action.add;
+                blank.Rights = rules.Rights;
+                blank.Show();
+                _call(blank, "gridRights_CellMouseClick", null, new DataGridViewCellMouseEventArgs(0, 0, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)));
+                Assert.True(TestDatabase.Field<ToolStripButton>(blank, "btnSave").Enabled);
+                TestDatabase.Answer(() => _call(blank, "btnSave_Click", null, EventArgs.Empty), box => box.Close());
+                Assert.NotEqual(DialogResult.OK, blank.DialogResult);
+            }
+
             using (frmSecurity security = _open(rules))
             {
                 frmManageItemWithRights dlg = _dialog(security, Roles, Action.add, null);
@@ -99,9 +114,11 @@ namespace RulesStudio.Tests
                 frmManageItemWithRights dlg = _dialog(security, Users, Action.edit, name);
                 _set(dlg, "txtItemDescription", "Edited");
                 _check(dlg, "gridRulesets", "Default");
+                TestDatabase.Field<CheckBox>(dlg, "chkWindowsAccount").Checked = true;
                 _save(security, dlg, "pw");
                 UserProfile user = rules.FindUser(name, null);
                 Assert.Equal("Edited", user.Description);
+                Assert.True(user.WindowsAccount);
                 Assert.DoesNotContain("Default", user.RuleSets.Values);
                 Assert.True(user.HasAccessRight("login_to_rules_studio", false));
 
@@ -110,6 +127,7 @@ namespace RulesStudio.Tests
 
                 dlg = _dialog(security, Users, Action.view, name);
                 Assert.Equal("Removed", dlg.ItemStatus);
+                Assert.True(TestDatabase.Field<CheckBox>(dlg, "chkWindowsAccount").Checked);
                 dlg.Close();
                 Assert.True(_button(security, "btnRestore").Enabled);
                 _call(security, "btnRestore_Click", null, EventArgs.Empty);

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Windows.Forms;
 using GenericUtilities;
 using FileUtilities;
 using Xunit;
@@ -62,6 +64,27 @@ namespace RulesStudio.Tests
 
             rules.DB.Execute("INSERT INTO user_rule_sets (user_name, rule_set_id) SELECT @n, id FROM rule_sets", "@n", name);
             return name;
+        }
+
+        /// <summary>
+        /// Runs open, which shows a modal dialog or message box, and hands each modal form that
+        /// shows meanwhile to answer, which closes it.
+        /// </summary>
+        public static void Answer(System.Action open, Action<Form> answer)
+        {
+            using (Timer timer = new Timer())
+            {
+                timer.Interval = 100;
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(form => form.Modal).ToList())
+                    {
+                        answer(form);
+                    }
+                };
+                timer.Start();
+                open();
+            }
         }
 
         /// <summary>
