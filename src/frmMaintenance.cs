@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Globalization;
 using System.Windows.Forms;
 using FileUtilities;
 using GenericUtilities;
@@ -72,6 +73,10 @@ namespace RulesStudio
                         dlg.ShowDialog();
                     }
                 }
+                else
+                {
+                    return;
+                }
             }
             else if (!_localRulesDB.SaveChanges()) 
             {
@@ -81,7 +86,7 @@ namespace RulesStudio
             }
 
             // The caller reads ActionPerformed after the dialog closes to learn that something was
-            // attempted. DialogResult is OK on every path through this method.
+            // attempted. A purge answered No returns above and leaves the dialog open.
             _actionPerformed = true;
 
             DialogResult = DialogResult.OK;
@@ -185,15 +190,16 @@ namespace RulesStudio
             }
             else
             {
-                dlg.Date = DateTime.Parse(txtViewFromDate.Text);
+                dlg.Date = DateTime.Parse(txtViewFromDate.Text, CultureInfo.InvariantCulture);
             }
 
             if (dlg.ShowDialog() == DialogResult.OK)
             {
                 // The stored text is parsed back by the picker on reopen and passed as-is to
                 // GetEventLog.
-                txtViewFromDate.Text = dlg.Date.ToString("MM/dd/yyyy HH:mm:ss");
+                txtViewFromDate.Text = dlg.Date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             }
+            dlg.Dispose();
 
         }
 
@@ -210,7 +216,7 @@ namespace RulesStudio
             }
             else
             {
-                dlg.Date = DateTime.Parse(txtViewToDate.Text);
+                dlg.Date = DateTime.Parse(txtViewToDate.Text, CultureInfo.InvariantCulture);
             }
 
             if (dlg.ShowDialog() == DialogResult.OK)
@@ -218,13 +224,15 @@ namespace RulesStudio
                 // Only the To picker checks the range. A To earlier than From is rejected and the
                 // text box keeps its old value.
                 if (txtViewFromDate.Text.Length != 0 &&
-                    (dlg.Date < DateTime.Parse(txtViewFromDate.Text)))
+                    (dlg.Date < DateTime.Parse(txtViewFromDate.Text, CultureInfo.InvariantCulture)))
                 {
                     MessageBox.Show("Date range is invalid");
+                    dlg.Dispose();
                     return;
                 }
-                txtViewToDate.Text = dlg.Date.ToString("MM/dd/yyyy HH:mm:ss");
+                txtViewToDate.Text = dlg.Date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
             }
+            dlg.Dispose();
 
         }
 

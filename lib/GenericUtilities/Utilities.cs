@@ -236,7 +236,7 @@ namespace GenericUtilities
                         if (value is DateTime)
                         {
                             bool expanded = field.Length > 1 && field[1] == "expanded";
-                            text = ((DateTime)value).ToString(expanded ? "MM/dd/yyyy HH:mm:ss" : "MM/dd/yyyy");
+                            text = ((DateTime)value).ToString(expanded ? "MM/dd/yyyy HH:mm:ss" : "MM/dd/yyyy", CultureInfo.InvariantCulture);
                         }
                         else
                         {

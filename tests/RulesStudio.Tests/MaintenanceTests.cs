@@ -153,7 +153,33 @@ namespace RulesStudio.Tests
                 DataGridView grid = TestDatabase.Field<DataGridView>(frm, "gridEventLog");
                 TestDatabase.Field<TextBox>(frm, "txtViewFromDate").Text = second;
                 TestDatabase.Field<TextBox>(frm, "txtViewToDate").Text = second;
-                TestDatabase.Field<Button>(frm, "btnViewGO").PerformClick();
+
+                // Each picker, reopened under a day-first culture, starts at the date its box
+                // holds and writes it back month-first, as the grid shows the dates.
+                CultureInfo culture = CultureInfo.CurrentCulture;
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                List<DateTime> opened = new List<DateTime>();
+                try
+                {
+                    TestDatabase.Answer(() =>
+                    {
+                        TestDatabase.Field<Button>(frm, "btnViewFromDate").PerformClick();
+                        TestDatabase.Field<Button>(frm, "btnViewToDate").PerformClick();
+                    }, calendar =>
+                    {
+                        opened.Add(((frmCalendar)calendar).Date);
+                        ((Button)calendar.Controls.Find("btnOK", true)[0]).PerformClick();
+                    });
+                    TestDatabase.Field<Button>(frm, "btnViewGO").PerformClick();
+                }
+                finally
+                {
+                    CultureInfo.CurrentCulture = culture;
+                }
+
+                Assert.Equal(new[] { second, second }, opened.ConvertAll(date => date.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture)));
+                Assert.Equal(second, TestDatabase.Field<TextBox>(frm, "txtViewFromDate").Text);
+                Assert.Equal(second, TestDatabase.Field<TextBox>(frm, "txtViewToDate").Text);
 
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), row => (string)row.Cells["gridColEventDetails"].Value == text &&
                                 (string)row.Cells["gridColEventType"].Value == "TEST" && (string)row.Cells["gridColCreated"].Value == second);
