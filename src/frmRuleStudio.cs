@@ -2804,7 +2804,7 @@ namespace RulesStudio
                                 rep.Report.AppendFormat("\r\nsymbol [{0}], expected [{1}], actual [{2}] -- {3}",
                                                         symbolName, currTestCaseVariableIn.Symbol.Value, currTestCaseVariableOut.Symbol.Value,
                                                         currTestCaseVariableOut.Symbol.Passed ? "passed" : "failed");
-                                rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn, currTestCaseVariableIn.Symbol.Value, currTestCaseVariableIn.Symbol.Value,
+                                rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn, currTestCaseVariableIn.Symbol.Value, currTestCaseVariableOut.Symbol.Value,
                                                                         currTestCaseVariableOut.Symbol.Passed, ""));
                             }
                             else
@@ -2855,7 +2855,7 @@ namespace RulesStudio
                             currTestCaseVariableOut2.Symbol.Passed = currTestCaseVariableIn2.Symbol.Value.Equals(currTestCaseVariableOut2.Symbol.Value);
                             currTestCaseVariableOut2.Symbol.Enabled = true;
                             rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn2, currTestCaseVariableIn2.Symbol.Value,
-                                                                    currTestCaseVariableIn2.Symbol.Value, currTestCaseVariableOut2.Symbol.Passed, ""));
+                                                                    currTestCaseVariableOut2.Symbol.Value, currTestCaseVariableOut2.Symbol.Passed, ""));
                         }
                         else
                         {

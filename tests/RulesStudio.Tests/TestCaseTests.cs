@@ -115,6 +115,14 @@ namespace RulesStudio.Tests
         public void NewGeneratedAndReplacedTestCasesTakeTheCompiledRulesVariables()
         {
             RuleDetail rule = new RuleDetail(Guid.NewGuid().ToString(), "ROOT", "tc", _script);
+            using (frmNewTestCase dlg = new frmNewTestCase())
+            {
+                // As _createNewTestCase opens it: the name is the user's to type.
+                dlg.TestCases = rule.TestCases;
+                dlg.Show();
+                Assert.Equal("", TestDatabase.Field<TextBox>(dlg, "txtTestCaseName").Text);
+            }
+
             using (frmRuleStudio studio = _studio(rule))
             {
                 RuleTestCase first = _newTestCase(studio, rule, "First");
@@ -258,6 +266,7 @@ namespace RulesStudio.Tests
                 TestCaseExecutionReport report = (TestCaseExecutionReport)args[2];
                 Assert.Equal(2, report.Result.Count);
                 Assert.DoesNotContain(report.Result, result => result.Passed);
+                Assert.Equal(new[] { "10", "20" }, report.Result.ConvertAll(result => TestDatabase.Field<string>(result, "_actual")));
                 Assert.False(exact.FindVariable("amount", ACTUAL).Symbol.Enabled);
 
                 args = new object[] { rule, missing, new TestCaseExecutionReport(rule) };
