@@ -332,6 +332,7 @@ namespace RulesStudio
                             gridTestCaseParameters.Rows[e.RowIndex].Cells["gridColTestCaseParameterData"].Value = fullPath;
                         }
                     }
+                    dlg.Dispose();
 
                     break;
                 // Clear unlocks the Value cell and empties both Value and Data. Like Browse, it
