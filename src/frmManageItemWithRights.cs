@@ -313,7 +313,7 @@ namespace RulesStudio
 					if ( _itemType == ManageItemType.user )
 					{
 						_buildRolesGrid(false, _item);
-						_buildRulesetGrid(false, _item);
+						_buildRulesetGrid(true, _item);
 					}
 					if ( _itemType == ManageItemType.user || _itemType == ManageItemType.role )
 					{
@@ -355,7 +355,7 @@ namespace RulesStudio
 					if ( _itemType == ManageItemType.user )
 					{
 						_buildRolesGrid(false, _item);
-						_buildRulesetGrid(false, _item);
+						_buildRulesetGrid(true, _item);
 					}
 					if ( _itemType == ManageItemType.user || _itemType == ManageItemType.role )
 					{
