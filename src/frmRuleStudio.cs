@@ -386,7 +386,7 @@ namespace RulesStudio
             {
                 // A rule that is in the middle of a state change is ignored, so selection events
                 // raised during that change do not reload the views.
-                if ((rd as GenericItem).ChangingState)
+                if (rd.ChangingState)
                 {
                     return true;
                 }
@@ -417,7 +417,7 @@ namespace RulesStudio
 
             // Only rules with DataType "R" get the debugger reset and the test case views. Other
             // rules keep only the editor text set above.
-            if ((_navigator.ItemInFocus as GenericItem).DataType == "R")
+            if (_navigator.ItemInFocus.DataType == "R")
             {
                 // stop debugging always - we don't want to have more than one
                 // debug server                
@@ -426,7 +426,7 @@ namespace RulesStudio
                 // set cursor position
                 this.rulesDebugger1.Editor.CursorPosition = _navigator.ItemInFocus.EditorCursorPosition;
 
-                if ((rd as GenericItem).Removed || (rd as GenericItem).OriginalRemoved)
+                if (rd.Removed || rd.OriginalRemoved)
                 {
                     // get rid of history/testing
                     if (tabControlDesignerTestCases.Contains(tabTestCases))
@@ -1828,7 +1828,7 @@ namespace RulesStudio
                             if (!_rulesDB.SaveRule(curr))
                             {
                                 // Only the first database error is listed for each failed item.
-                                dlg.AddItem(curr.ItemName, (string)_rulesDB.Errors[0]);
+                                dlg.AddItem(curr.ItemName, _rulesDB.Errors[0]);
                             }
                             else
                             {
@@ -1932,7 +1932,7 @@ namespace RulesStudio
                     {
                         if (!_rulesDB.SaveNewFolder(curr))
                         {
-                            dlg.AddItem(curr.ItemName, (string)_rulesDB.Errors[0]);
+                            dlg.AddItem(curr.ItemName, _rulesDB.Errors[0]);
                         }
                         else
                         {
@@ -1952,7 +1952,7 @@ namespace RulesStudio
                             {
                                 if (!_rulesDB.SaveFolder(curr))
                                 {
-                                    dlg.AddItem(curr.ItemName, (string)_rulesDB.Errors[0]);
+                                    dlg.AddItem(curr.ItemName, _rulesDB.Errors[0]);
                                 }
                                 else
                                 {
