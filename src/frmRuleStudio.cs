@@ -453,8 +453,6 @@ namespace RulesStudio
                     // write option
                     rulesDebugger1.ReadOnly = !_rulesDB.CurrentUser.HasAccessRight("modify_rules", false);
                     btnRemoveItem.Enabled = true;
-
-                    TabPage currTab = tabControlDesignerTestCases.SelectedTab;
                 }
 
                 // remove history
@@ -2162,7 +2160,6 @@ namespace RulesStudio
 
                     int offsetX = 2;
                     int offsetY = 22;
-                    Point pt = Cursor.Position;
 
                     mnu.Tag = ruleTestCase;
                     // The menu opens 22 pixels below the click point, in grid coordinates.
@@ -2890,8 +2887,6 @@ namespace RulesStudio
             {
                 return;
             }
-
-            RuleTestCase test_case = _navigator.ItemInFocus.TestCase;
         }        
 
         private int _findTestCaseInList(string testCaseName)
