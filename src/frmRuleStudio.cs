@@ -557,7 +557,7 @@ namespace RulesStudio
                     {
                         // save text locally - don't use generic click events since we want to capture
                         // user actual choice of Y/N
-                        bool dbg = rulesDebugger1.ReadOnly;
+                        bool readOnly = rulesDebugger1.ReadOnly;
                         
                         // The read-only state is captured and restored, so reverting to the
                         // original script leaves the editor's lock as it was. Without view rights
@@ -568,7 +568,7 @@ namespace RulesStudio
                             _navigator.ItemInFocus.ScriptText = _navigator.ItemInFocus.OriginalScriptText;
                         }
 
-                        rulesDebugger1.ReadOnly = dbg;
+                        rulesDebugger1.ReadOnly = readOnly;
                         tvRules.AdjustNodeView(_navigator.ItemInFocus);
                     }
                     
@@ -2073,8 +2073,8 @@ namespace RulesStudio
 
             foreach (DataGridViewRow row in grid.Rows)
             {
-                string sType = (string)row.Cells[nameColumn].Value;
-                if (sType == null)
+                string varName = (string)row.Cells[nameColumn].Value;
+                if (varName == null)
                 {
                     continue;
                 }
@@ -2088,7 +2088,7 @@ namespace RulesStudio
                     enabled = row.Cells[0].Value == null ? true : (bool)row.Cells[0].Value;
                 }
 
-                RuleVariable currVariable = _navigator.ItemInFocus.TestCase.FindVariable(sType, tcs);
+                RuleVariable currVariable = _navigator.ItemInFocus.TestCase.FindVariable(varName, tcs);
 
                 if (currVariable != null)
                 {
@@ -2188,7 +2188,7 @@ namespace RulesStudio
         {
             MenuItem currMI = (MenuItem)sender;
             RuleTestCase ruleTestCase = (RuleTestCase)currMI.Parent.Tag;
-            DataGridViewCellMouseEventArgs dgvcme = (DataGridViewCellMouseEventArgs)currMI.Tag;
+            DataGridViewCellMouseEventArgs clickArgs = (DataGridViewCellMouseEventArgs)currMI.Tag;
 
             CommonControls.frmRename dlg = new CommonControls.frmRename();
             dlg.OldName = ruleTestCase.Name;
@@ -2201,7 +2201,7 @@ namespace RulesStudio
                 // Renamed marks the test case for saving, and the rule's node view is updated to
                 // show it.
                 ruleTestCase.Renamed = true;
-                this.gridTestCases.Rows[dgvcme.RowIndex].Cells["gridColTestCaseName"].Value = ruleTestCase.Name;
+                this.gridTestCases.Rows[clickArgs.RowIndex].Cells["gridColTestCaseName"].Value = ruleTestCase.Name;
                 tvRules.AdjustNodeView(ruleTestCase.Rule);
             }
         }
@@ -2587,7 +2587,7 @@ namespace RulesStudio
         {
             // A RuleDetail child resolves to the rule overload, and a folder child to this one.
             // Any null result from a rule or subfolder discards the whole report.
-            TestCaseExecutionReport rep2 = new TestCaseExecutionReport(fld);
+            TestCaseExecutionReport folderReport = new TestCaseExecutionReport(fld);
             // items in folder            
             foreach (RuleDetail currRule in fld.ChildItems.Values)
             {
@@ -2597,7 +2597,7 @@ namespace RulesStudio
                     return null;
                 }
 
-                rep2.Items.Add(rep);
+                folderReport.Items.Add(rep);
             }
 
             foreach (GenericItem currFld in fld.ChildFolders.Values)
@@ -2608,10 +2608,10 @@ namespace RulesStudio
                     return null;
                 }
 
-                rep2.Folders.Add(rep);
+                folderReport.Folders.Add(rep);
             }
 
-            return rep2;
+            return folderReport;
         }
 
         /// <summary>
@@ -2726,7 +2726,7 @@ namespace RulesStudio
             {
                 StialRuntime.SilSymbol currSymbol;
                 string value;
-                string name;
+                string message;
 
                 // first go through all stacks to make sure we have all symbols
                 foreach (StialRuntime.StackFrame currFrame in rule.Runtime.RunningObject.StackFrames.Frames)
@@ -2755,13 +2755,13 @@ namespace RulesStudio
                         string symbolName = (currSymbol.ExternalSymbol ? currSymbol.Name2 : currSymbol.Name);
 
                         // find variable in test case list
-                        RuleVariable currTestCaseVariableIn = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
-                        RuleVariable currTestCaseVariableOut = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
+                        RuleVariable expectedResultVar = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
+                        RuleVariable actualResultVar = tc.FindVariable(symbolName, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
                         // A collected symbol with no history entry in the test case is reported as
                         // a failure, except names starting with BuiltInObject. When there is no
                         // expected entry either, a throwaway variable carrying the actual value is
                         // built just for the failed result.
-                        if (currTestCaseVariableOut == null)
+                        if (actualResultVar == null)
                         {
                             if (!currSymbol.Name.StartsWith("BuiltInObject"))
                             {
@@ -2771,67 +2771,67 @@ namespace RulesStudio
                                         rep.Notes.AppendLine();
                                     }
 
-                                    name = String.Format("ERROR: failed to locate symbol [{0}] after rule execution of test case [{1}]", symbolName, tc.Name);
-                                    rep.Notes.Append(name);
-                                    rep.Report.Append(name);
+                                    message = String.Format("ERROR: failed to locate symbol [{0}] after rule execution of test case [{1}]", symbolName, tc.Name);
+                                    rep.Notes.Append(message);
+                                    rep.Report.Append(message);
 
-                                    if (currTestCaseVariableIn == null)
+                                    if (expectedResultVar == null)
                                     {
                                         RuleSymbol newSym = new RuleSymbol(currFrame.ID.ToString(), symbolName, value);
-                                        currTestCaseVariableIn = new RuleVariable(rd, newSym, tc);
+                                        expectedResultVar = new RuleVariable(rd, newSym, tc);
                                     }
 
                                     // add item in
-                                    rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn, currTestCaseVariableIn.Symbol.Value, "",
-                                                                            false, name));
+                                    rep.Result.Add(new RuleTestCaseResult(rd, tc, expectedResultVar, expectedResultVar.Symbol.Value, "",
+                                                                            false, message));
                                 }
                             }
                         }
                         else
                         {
-                            currTestCaseVariableOut.Symbol.Value = value;
+                            actualResultVar.Symbol.Value = value;
 
-                            if (currTestCaseVariableIn.Symbol.Enabled)
+                            if (expectedResultVar.Symbol.Enabled)
                             {
                                 // Pass or fail is exact, case-sensitive string equality on the
                                 // rendered values. For example, expected "10" against actual
                                 // "10.0" fails. A disabled expected entry records no result, and
                                 // its history entry is marked disabled.
-                                currTestCaseVariableOut.Symbol.Passed = currTestCaseVariableIn.Symbol.Value.Equals(currTestCaseVariableOut.Symbol.Value);
+                                actualResultVar.Symbol.Passed = expectedResultVar.Symbol.Value.Equals(actualResultVar.Symbol.Value);
                                 rep.Report.AppendFormat("\r\nsymbol [{0}], expected [{1}], actual [{2}] -- {3}",
-                                                        symbolName, currTestCaseVariableIn.Symbol.Value, currTestCaseVariableOut.Symbol.Value,
-                                                        currTestCaseVariableOut.Symbol.Passed ? "passed" : "failed");
-                                rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn, currTestCaseVariableIn.Symbol.Value, currTestCaseVariableOut.Symbol.Value,
-                                                                        currTestCaseVariableOut.Symbol.Passed, ""));
+                                                        symbolName, expectedResultVar.Symbol.Value, actualResultVar.Symbol.Value,
+                                                        actualResultVar.Symbol.Passed ? "passed" : "failed");
+                                rep.Result.Add(new RuleTestCaseResult(rd, tc, expectedResultVar, expectedResultVar.Symbol.Value, actualResultVar.Symbol.Value,
+                                                                        actualResultVar.Symbol.Passed, ""));
                             }
                             else
                             {
-                                currTestCaseVariableOut.Symbol.Enabled = false;
+                                actualResultVar.Symbol.Enabled = false;
                             }
                         }
                     }
                 }
 
                 // treat return value as a breed of a kind
-                string name2 = "*RETURN*";
+                string returnName = "*RETURN*";
                 // The return value is not among the stack frame symbols, so it is checked by its
                 // fixed name *RETURN*. If either its expected entry or its history entry is
                 // missing, the run gets a failed result.
-                RuleVariable currTestCaseVariableIn2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
-                RuleVariable currTestCaseVariableOut2 = tc.FindVariable(name2, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
-                if (currTestCaseVariableIn2 == null || currTestCaseVariableOut2 == null)
+                RuleVariable expectedReturnVar = tc.FindVariable(returnName, RuleTestCase.TestCaseSymbols.EXPECTED_RESULTS);
+                RuleVariable actualReturnVar = tc.FindVariable(returnName, RuleTestCase.TestCaseSymbols.ACTUAL_RESULTS);
+                if (expectedReturnVar == null || actualReturnVar == null)
                 {
                     if (rep.Notes.Length > 0)
                     {
                         rep.Notes.AppendLine();
                     }
 
-                    name = String.Format("ERROR: failed to locate symbol [{0}] after execution of test case [{1}:{2}]", name2, rd.ItemName, tc.Name);
-                    rep.Notes.Append(name);
-                    rep.Report.Append(name);
+                    message = String.Format("ERROR: failed to locate symbol [{0}] after execution of test case [{1}:{2}]", returnName, rd.ItemName, tc.Name);
+                    rep.Notes.Append(message);
+                    rep.Report.Append(message);
                     // add item in
-                    rep.Result.Add(new RuleTestCaseResult(rd, tc, new RuleVariable(rd, new RuleSymbol("0", name2, null), tc), null, null,
-                                                                    false, name));
+                    rep.Result.Add(new RuleTestCaseResult(rd, tc, new RuleVariable(rd, new RuleSymbol("0", returnName, null), tc), null, null,
+                                                                    false, message));
                 }
                 else
                 {
@@ -2843,20 +2843,20 @@ namespace RulesStudio
                         returnValue = rule.Runtime.ReturnValue.GetString(true);
                     }                    
 
-                    if (currTestCaseVariableOut2 != null)
+                    if (actualReturnVar != null)
                     {
-                        currTestCaseVariableOut2.Symbol.Value = returnValue;
+                        actualReturnVar.Symbol.Value = returnValue;
 
-                        if (currTestCaseVariableIn2.Symbol.Enabled)
+                        if (expectedReturnVar.Symbol.Enabled)
                         {
-                            currTestCaseVariableOut2.Symbol.Passed = currTestCaseVariableIn2.Symbol.Value.Equals(currTestCaseVariableOut2.Symbol.Value);
-                            currTestCaseVariableOut2.Symbol.Enabled = true;
-                            rep.Result.Add(new RuleTestCaseResult(rd, tc, currTestCaseVariableIn2, currTestCaseVariableIn2.Symbol.Value,
-                                                                    currTestCaseVariableOut2.Symbol.Value, currTestCaseVariableOut2.Symbol.Passed, ""));
+                            actualReturnVar.Symbol.Passed = expectedReturnVar.Symbol.Value.Equals(actualReturnVar.Symbol.Value);
+                            actualReturnVar.Symbol.Enabled = true;
+                            rep.Result.Add(new RuleTestCaseResult(rd, tc, expectedReturnVar, expectedReturnVar.Symbol.Value,
+                                                                    actualReturnVar.Symbol.Value, actualReturnVar.Symbol.Passed, ""));
                         }
                         else
                         {
-                            currTestCaseVariableOut2.Symbol.Enabled = false;
+                            actualReturnVar.Symbol.Enabled = false;
                         }
                     }
                 }
