@@ -37,10 +37,10 @@ namespace StialRuntime
         }
 
         /// <summary>
-        /// The value as text ("" when undefined, objects and arrays as JSON). The flag is the
+        /// The value as text ("" when undefined, objects and arrays as JSON). asText is the
         /// callers' "as text" switch; the stand-in always renders as text.
         /// </summary>
-        public string GetString(bool flag)
+        public string GetString(bool asText)
         {
             return _text;
         }
