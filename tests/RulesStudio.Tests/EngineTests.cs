@@ -11,7 +11,7 @@ namespace RulesStudio.Tests
 {
     /// <summary>
     /// Compiling and running a rule in the designer's debugger on the stand-in engine, the editor,
-    /// and the Generate Test Case condition (issue 4).
+    /// and the Generate Test Case condition.
     /// </summary>
     public class EngineTests
     {

@@ -13,7 +13,7 @@ using FileUtilities;
 namespace RulesStudio.Tests
 {
     /// <summary>
-    /// The Help menu and the rest of the toolbar (issue 9): About, License, System Info, Register,
+    /// The Help menu and the rest of the toolbar: About, License, System Info, Register,
     /// the company site.
     /// </summary>
     public class HelpTests

@@ -12,7 +12,7 @@ using FileUtilities;
 namespace RulesStudio.Tests
 {
     /// <summary>
-    /// The Maintenance menu (issue 7): manage rule sets, new rule set, purge, event log,
+    /// The Maintenance menu: manage rule sets, new rule set, purge, event log,
     /// configuration.
     /// </summary>
     public class MaintenanceTests

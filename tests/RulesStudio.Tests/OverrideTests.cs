@@ -11,7 +11,7 @@ using CommonControls;
 namespace RulesStudio.Tests
 {
     /// <summary>
-    /// Overrides (issue 6): the tree commands frmRuleStudio registers, run as the context menu
+    /// Overrides: the tree commands frmRuleStudio registers, run as the context menu
     /// and the keys run them, on a rule set of the test's own (F1 with rules r1, r2; F2).
     /// </summary>
     public class OverrideTests : IDisposable

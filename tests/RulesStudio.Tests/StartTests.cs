@@ -9,7 +9,7 @@ using FileUtilities;
 namespace RulesStudio.Tests
 {
     /// <summary>
-    /// Start, connect, log in, main window and change password (issue 2).
+    /// Start, connect, log in, main window and change password.
     /// </summary>
     public class StartTests
     {

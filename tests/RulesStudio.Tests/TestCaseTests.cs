@@ -13,7 +13,7 @@ namespace RulesStudio.Tests
 {
     /// <summary>
     /// Test cases made, edited, removed, renamed, run and looked up the way frmRuleStudio joins
-    /// the model, the engine and the database (issue 5).
+    /// the model, the engine and the database.
     /// </summary>
     public class TestCaseTests
     {

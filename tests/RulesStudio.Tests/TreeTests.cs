@@ -12,7 +12,7 @@ using CommonControls;
 namespace RulesStudio.Tests
 {
     /// <summary>
-    /// The rule tree (issue 3): the tree and the navigator joined to RulesDB as frmRuleStudio joins
+    /// The rule tree: the tree and the navigator joined to RulesDB as frmRuleStudio joins
     /// them, on a rule set of the test's own (folders F1, F2; rules r1.. in F1).
     /// </summary>
     public class TreeTests : IDisposable
